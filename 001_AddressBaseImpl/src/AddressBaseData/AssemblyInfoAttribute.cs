@@ -1,0 +1,7 @@
+using System; 
+
+        namespace AddressBaseData{
+    class AssemblyInfoAttribute : Attribute{
+        public AssemblyInfoAttribute(string str){}
+    }
+}
