@@ -41,7 +41,7 @@ namespace AutoGRAPHCharts
         {
             switch (type)
             {
-                case SettingsType.MODULE_COMMON:
+                case SettingsType.Module:
                     return new IAutoGRAPHSettings[] { new ChartViewerSettings() };
                 default:
                     return null;
@@ -54,8 +54,8 @@ namespace AutoGRAPHCharts
         /// </summary>
         bool IWebProvider.IsSupportSettings(SettingsType type, ElementType element)
         {
-            return (type == SettingsType.MODULE_COMMON ||
-                (type == SettingsType.GROUP_COMMON && element == ElementType.GROUP));
+            return (type == SettingsType.Module ||
+                (type == SettingsType.GrpCom && element == ElementType.Group));
         }
 
         /// <summary>

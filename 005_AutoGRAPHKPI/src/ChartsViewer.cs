@@ -32,7 +32,7 @@ namespace AutoGRAPHKPI
             // Only company-level settings exist; module-level and every other SettingsType yield
             // null, and the element argument is ignored.
             switch (type) {
-                case SettingsType.Company:
+                case SettingsType.View:
                     // Company settings start with an empty, non-null ActiveParams map, so code
                     // reading the defaults can look up keys without a null check. The type and
                     // shape of the map are the only rules set here.

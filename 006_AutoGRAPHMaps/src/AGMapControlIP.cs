@@ -201,18 +201,10 @@ namespace AutoGRAPHMaps
             IsVectorMap = item.IsVectorMap;
         }
 
-        /// <summary>
-        /// Properties marked ExcludeFromSerialization are not written by SharpSerializer, so after
-        /// a load they hold whatever the constructor set.
-        /// </summary>
-        [Polenter.Serialization.ExcludeFromSerialization]
         public int IndexImageMap { get; set; }
 
-        [Polenter.Serialization.ExcludeFromSerialization]
         public System.Drawing.Image imageMap { get; set; }
-        [Polenter.Serialization.ExcludeFromSerialization]
         public string companySite { get; set; }
-        [Polenter.Serialization.ExcludeFromSerialization]
         public string strLicense { get; set; }
 
         public string FileName { get; set; }
@@ -223,7 +215,6 @@ namespace AutoGRAPHMaps
         public bool bSpeedLimit { get; set; }
         public bool preloadingMap { get; set; }
         public int IndexBorderMap { get; set; }
-        [Polenter.Serialization.ExcludeFromSerialization]
         public string UnSerializationFileName { get; set; }
 
         /// <summary>
@@ -231,7 +222,6 @@ namespace AutoGRAPHMaps
         /// by SharpSerializer.
         /// </summary>
         public Object Reserved { get; set; }
-        [Polenter.Serialization.ExcludeFromSerialization]
         public string MasterName { get; set; }
 
 

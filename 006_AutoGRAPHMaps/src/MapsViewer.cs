@@ -47,30 +47,30 @@ namespace AutoGRAPHMaps
         {
             switch (type)
             {
-                case SettingsType.SettingsForDevice:
+                case SettingsType.View:
                     return new IAutoGRAPHSettings[] { new setModulMap() };
-                case SettingsType.CommonSettings:
+                case SettingsType.Module:
                     switch (element)
                     {
-                        case ElementType.Groups:
+                        case ElementType.Group:
                             return new IAutoGRAPHSettings[] { new setModuleCommon() };
                         default:
                             return null;
                     }
-                case SettingsType.IndividualSettings:
+                case SettingsType.ModInd:
                     switch (element)
                     {
-                        case ElementType.Groups:
+                        case ElementType.Group:
                             return new IAutoGRAPHSettings[] { new setModuleIndividual() };
                         default:
                             return null;
                     }
 
-                case SettingsType.SettingForFilter:
+                case SettingsType.GroupObject:
                     switch (element)
                     {
                         // Only device elements get filter settings.
-                        case ElementType.Divices:
+                        case ElementType.Device:
 
                             return new IAutoGRAPHSettings[] { new setModuleMapsDevice() };
                         default:
@@ -91,18 +91,18 @@ namespace AutoGRAPHMaps
         #region IWebProvider
 
         /// <summary>
-        /// Reports SettingForFilter as unsupported, even though GetSettingsObject still returns an
+        /// Reports GroupObject (filter settings) as unsupported, even though GetSettingsObject still returns an
         /// object for it.
         /// </summary>
         bool IWebProvider.IsSupportSettings(SettingsType type, ElementType element)
         {
             switch (type)
             {
-                case SettingsType.SettingsForDevice:
+                case SettingsType.View:
                     return true;
-                case SettingsType.CommonSettings:
-                case SettingsType.IndividualSettings:
-                    return (element == ElementType.Groups);
+                case SettingsType.Module:
+                case SettingsType.ModInd:
+                    return (element == ElementType.Group);
                 default:
                     return false;
             }
@@ -117,11 +117,11 @@ namespace AutoGRAPHMaps
         {
             switch (type)
             {
-                case SettingsType.CommonSettings:
+                case SettingsType.Module:
                     return null;
-                case SettingsType.IndividualSettings:
+                case SettingsType.ModInd:
                     return null;
-                case SettingsType.SettingForFilter:
+                case SettingsType.GroupObject:
                     return null;
                 default:
                     return null;

@@ -6,7 +6,6 @@ using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using AGInterfaces;
-using Polenter.Serialization;
 
 namespace AutoGRAPHMaps
 {

@@ -27,7 +27,7 @@ namespace AutoGRAPHMonitor
 				case SettingsType.GroupObject:
 					if (element == ElementType.Device) return new IAutoGRAPHSettings[] { new ElmIndSettings { Rules = new List<RuleSetting>() } };
 					else return null;
-				case SettingsType.InterfaceObject:
+				case SettingsType.ModInd:
 					// TemplateList is not filled, so it stays null in the defaults.
 					if(element == ElementType.Group) return new IAutoGRAPHSettings[] { new ModIndSettings 
 					{
@@ -74,7 +74,7 @@ namespace AutoGRAPHMonitor
         /// </summary>
         bool IWebProvider.IsSupportSettings(SettingsType type, ElementType element)
         {
-            return (type == SettingsType.ModuleObject) || (type == SettingsType.GroupObject && element == ElementType.Device);
+            return (type == SettingsType.Module) || (type == SettingsType.GroupObject && element == ElementType.Device);
         }
         #endregion
         #region ModuleResourceObject IWebProvider.GetResourceObjects(SettingsType type, ElementType element)

@@ -62,7 +62,7 @@ namespace AutoGRAPHPropertyCard
     }
 
     [ModuleInfo("Property card", "Basic", "Property card", false)]
-    internal sealed class PropertyCard : IViewer
+    internal sealed class PropertyCard : IViewer, IWebProvider
     {
         [Translatable]
         public string DefaultCaptionGF = "Geofence card";
@@ -175,7 +175,7 @@ namespace AutoGRAPHPropertyCard
             // Viewer settings are reported for every element kind, but graphic settings only for
             // drivers, devices and geofences. Implements, tasks and work sessions are not listed
             // here, even though GetSettingsObject builds cards for them.
-            return type == SettingsType.Viewer ||
+            return type == SettingsType.View ||
                 (type == SettingsType.Graphic &&
                  (element == ElementType.Driver ||
                   element == ElementType.Device ||
