@@ -45,6 +45,14 @@ namespace AGInterfaces.Extenders
         public static bool IsValidJabber(this string s) { return Jabber.IsMatch(s); }
 
         /// <summary>
+        /// The parameters of all the groups.
+        /// </summary>
+        public static IEnumerable<DevPrmInfo> Flatten(this DevPrmsGroupInfo[] groups)
+        {
+            return (groups ?? new DevPrmsGroupInfo[0]).SelectMany(g => g.devPrmInfoArray ?? new DevPrmInfo[0]);
+        }
+
+        /// <summary>
         /// The item and all below it, depth first, that pass the filter (all when it is null).
         /// </summary>
         public static IEnumerable<GroupOrElementInfo> Flatten(this GroupOrElementInfo item, Func<GroupOrElementInfo, bool> filter)

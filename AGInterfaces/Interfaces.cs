@@ -82,5 +82,27 @@ namespace AGInterfaces
         object TranslateContainerControl(System.Windows.Forms.Control control);
         IAutoGRAPHSettings[] GetMySettings(SettingsType type, ElementType element, Guid guid, InheritType inherit);
         MainImageProps GetImageProps(ElementType element, Guid guid);
+        /// <summary>
+        /// The groups and elements of a kind below the given group (all of them for Guid.Empty).
+        /// </summary>
+        GroupOrElementInfo[] GetElementNodes(ElementType element, Guid parent);
+        Dictionary<string, PropType> GetPropTypes(ElementType element, Guid guid, bool allInheritedProps);
+        SortedDictionary<string, object> GetPropValues(ElementType element, Guid guid, bool allInheritedProps);
+        /// <summary>
+        /// Fills the type, value and inherited flag of each named property.
+        /// </summary>
+        void GetProps(ElementType element, Guid guid, bool allInheritedProps, RegistryProperty[] props, DateTime dt = default(DateTime));
+        /// <summary>
+        /// Fills dataArrays with a device's records over the time span, its trips and their
+        /// stages; returns the trips, or null when the source has no data for the device.
+        /// </summary>
+        SharedTripInfo[] TripsSelector_GetReportInfo(Guid selectorGuid, Guid deviceGuid, object filter, bool byTrips, DataArrays dataArrays,
+            SourceInfo sourceInfo, ReportTimeSpan timeSpan, bool addMovingPointsImplementTimeSpan, bool[] handlerContainsAllDataArrays,
+            Func<Guid, ReportTimeSpan> getTimeSpanDelegate = null, ImagesSize imagesSizeDeviceIcons = ImagesSize.SIZE_12, ImagesSize imagesSizeFenceIcons = ImagesSize.SIZE_12);
+        /// <summary>
+        /// As TripsSelector_GetReportInfo, with the geofence statuses computed for the given geofences.
+        /// </summary>
+        OnlineInfo Viewer_GetReportInfo(Guid viewerGuid, Guid deviceGuid, SourceType sourceType, object filter, DataArrays dataArrays, bool byTrips,
+            ReportTimeSpan timeSpan, ImagesSize imagesSizeDeviceIcons, ImagesSize imagesSizeFenceIcons, GeoFenceArrays geoFences);
     }
 }

@@ -12,6 +12,10 @@ namespace AGInterfaces
     {
         public readonly string Name, Group, Description;
         public readonly bool Hidden;
+        /// <summary>
+        /// The name a schema knows the module by; the class's full name when not set.
+        /// </summary>
+        public string TypeName { get; set; }
         public ModuleInfoAttribute(string name, string group, string description, bool hidden)
         {
             Name = name; Group = group; Description = description; Hidden = hidden;
@@ -169,6 +173,7 @@ namespace AGInterfaces
     {
         public string description;
         public string imageName;
+        [System.Xml.Serialization.XmlIgnore]
         public Image[] smallImages;
     }
 
@@ -181,6 +186,14 @@ namespace AGInterfaces
         public ReturnType returnType;
         public StatusesDefinedType onStatusesDefined;
         public StatusInfo[] offStatusInfo, onStatusesInfo;
+        public AddValueType addValueType;
+        [System.Xml.Serialization.XmlIgnore]
+        public DevPrmsGroupInfo parentGroup;
+        /// <summary>
+        /// The computed value; oidsum is the sum it was computed from, where it is a sum.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public object value, oidsum;
     }
 
     /// <summary>
@@ -190,8 +203,13 @@ namespace AGInterfaces
     {
         public Guid GUID;
         public string Name;
+        public GroupNodeType Type;
         public GroupOrElementInfo Parent;
         public GroupOrElementInfo[] Children;
+        /// <summary>
+        /// The shape of a geofence, read from the schema's KML file.
+        /// </summary>
+        public object kmlObject;
 
         /// <summary>
         /// The names of the groups above, from the root, joined by '\'.
@@ -207,7 +225,11 @@ namespace AGInterfaces
 {
     public enum SourceType { INTERNET, POSTGRES, MergePref, MergePref2 }
 
-    public enum PropType { UNKNOWN, STRING, INT, SINGLE, DOUBLE, DATETIME, BIGSTRING, HIDDENSTRING, IMAGE, FILE, EXTERNALLINK }
+    /// <summary>
+    /// The type of a property. The values match those of the service's RPropType, which a
+    /// property's type is cast to: the string types give String, the number types Number.
+    /// </summary>
+    public enum PropType { UNKNOWN = 0, STRING = 0, HIDDENSTRING = 0, INT = 1, SINGLE = 1, DOUBLE = 1, DATETIME = 2, BIGSTRING = 5, IMAGE = 9, FILE = 10, EXTERNALLINK = 13 }
 
     public class TrackStatusesInfo { }
     public class BorderFrameMap { }

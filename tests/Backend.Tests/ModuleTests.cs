@@ -104,6 +104,14 @@ namespace Backend.Tests
             public object TranslateContainerControl(System.Windows.Forms.Control control) { return control; }
             public IAutoGRAPHSettings[] GetMySettings(SettingsType type, ElementType element, Guid guid, InheritType inherit) { return Stored; }
             public MainImageProps GetImageProps(ElementType element, Guid guid) { return null; }
+            public GroupOrElementInfo[] GetElementNodes(ElementType element, Guid parent) { throw new NotSupportedException(); }
+            public Dictionary<string, PropType> GetPropTypes(ElementType element, Guid guid, bool all) { throw new NotSupportedException(); }
+            public SortedDictionary<string, object> GetPropValues(ElementType element, Guid guid, bool all) { throw new NotSupportedException(); }
+            public void GetProps(ElementType element, Guid guid, bool all, RegistryProperty[] props, DateTime dt) { throw new NotSupportedException(); }
+            public SharedTripInfo[] TripsSelector_GetReportInfo(Guid selector, Guid device, object filter, bool byTrips, DataArrays dataArrays, SourceInfo source,
+                ReportTimeSpan span, bool addMoving, bool[] all, Func<Guid, ReportTimeSpan> getSpan, ImagesSize a, ImagesSize b) { throw new NotSupportedException(); }
+            public OnlineInfo Viewer_GetReportInfo(Guid viewer, Guid device, SourceType source, object filter, DataArrays dataArrays, bool byTrips,
+                ReportTimeSpan span, ImagesSize a, ImagesSize b, GeoFenceArrays geoFences) { throw new NotSupportedException(); }
         }
 
         static IAutoGRAPHModule Module(string typeName, Type sample)

@@ -9,6 +9,7 @@ using AGInterfaces;
 using AppLicensing;
 using DataServer;
 using NLog;
+using AutoGRAPHShell;
 using AutoGRAPHShell.Classes;
 
 namespace AutoGRAPHService
@@ -103,7 +104,7 @@ namespace AutoGRAPHService
 
         Dictionary<Guid, ROnlineInfo> IAutoGRAPHSvc.GetOnlineInfoAll(string key)
         {
-            log.Info(LOG_GET_ONLINE_INFO_ALL, PeerInfo, key);
+            log.Info(LOG_GET_ONLINE_ALL, PeerInfo, key);
             return getOnlineInfo(key, null);
         }
 

@@ -101,20 +101,20 @@ namespace AutoGRAPHService
 
             // Текущие настройки устройства
             var me = shell
-                .GetMySettings(AutoGRAPHShell.Modules.DeviceDataHandler.SType.elmDevCommunicationInfo, AGInterfaces.ElementType.device, i.GUID, AGInterfaces.InheritType.itSelf)
+                .GetMySettings(AutoGRAPHShell.Modules.DeviceDataHandler.SType.elmDevCommunicationInfo, AGInterfaces.ElementType.Device, i.GUID, AGInterfaces.InheritType.itSelf)
                 .OfType<AutoGRAPHShell.Modules.DeviceDataHandler.ElmDevComSettings>().FirstOrDefault();
             // если устройство локейшн, то определяем координаты локейшена
             if (me != null)
                 if (me.stationary) FixedLocation = new RPoint(me.latitude, me.longitude);
 
-            var props = su.GetPropTypes(AGInterfaces.ElementType.device, i.GUID, true);
+            var props = su.GetPropTypes(AGInterfaces.ElementType.Device, i.GUID, true);
             // A null result becomes an empty dictionary, so regProps and Properties end up as
             // empty arrays, not null.
             if (props == null) props = new Dictionary<string, AGInterfaces.PropType>();
             var regProps = props.Select(n => new AGInterfaces.RegistryProperty(n.Key)).ToArray();
             // Properties is built from regProps after this call, so this call must come before
             // that line.
-            su.GetProps(AGInterfaces.ElementType.device, i.GUID, true,
+            su.GetProps(AGInterfaces.ElementType.Device, i.GUID, true,
                              regProps, default(DateTime));
             // Only properties whose type is in PropTypeTable are sent to the client. Everything
             // else read above is dropped.
@@ -141,7 +141,7 @@ namespace AutoGRAPHService
             Name = p.name;
             Value = p.value;
             Inherited = p.inherited;
-            Type = p.type;
+            Type = (RPropType)p.type;
         }
         public bool Inherited { get { return m_Inherited; } set { m_Inherited = value; } }
         public RPropType Type { get { return m_Type; } set { m_Type = value; } }
@@ -262,7 +262,7 @@ namespace AutoGRAPHService
     /// <summary>
     /// GeoFence base object
     /// </summary>
-    public class RGeoFenceBase
+    public class RGeoFenceBase : AGInterfaces.IGeoFence
     {
         Guid m_ID;
         private string m_Name;

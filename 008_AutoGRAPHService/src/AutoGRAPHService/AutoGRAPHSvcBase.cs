@@ -101,7 +101,7 @@ namespace AutoGRAPHService {
       if( settings == null )
         throw new InvalidOperationException( "Schema not found: " + schemaName );
       var ih = settings.getModule<IDeviceDataHandler>( true );
-      var drivers = settings.currentDeviceSelector.ShellProvider.GetElementNodes( ElementType.DRIVER, Guid.Empty );
+      var drivers = settings.currentDeviceSelector.ShellProvider.GetElementNodes( ElementType.Driver, Guid.Empty );
       var result = new REnumDrivers() {
         Groups = drivers.Where( g => g.Type == GroupNodeType.NODE ).Select( g => new RGroupItem() {
           ID = g.GUID, Name = g.Name, ParentID = g.Parent == null ? null : ( Guid? )g.Parent.GUID
@@ -114,7 +114,7 @@ namespace AutoGRAPHService {
     }
     protected REnumGeofences enumGeofences( string schemaName ) {
       var settings = this[schemaName];
-      var geofences = settings.currentDeviceSelector.ShellProvider.GetElementNodes( ElementType.GEO_FENCE, Guid.Empty );
+      var geofences = settings.currentDeviceSelector.ShellProvider.GetElementNodes( ElementType.Geofence, Guid.Empty );
       var result = new REnumGeofences() {
         Groups = geofences.Where( g => g.Type == GroupNodeType.NODE ).Select( g => new RGroupItem() {
           ID = g.GUID, Name = g.Name, ParentID = g.Parent == null ? null : ( Guid? )g.Parent.GUID
@@ -140,12 +140,12 @@ namespace AutoGRAPHService {
       foreach( var k in Directory.EnumerateFiles( dddDir, DDD_FILE_MASK )
         .Where( filename => filename.ToLower().Contains( tt0 ) )
         .Select( a => new { DDD = new DDDFile( File.ReadAllBytes( a ), TimeZoneInfo.Utc, a ) } ) ) {
-        if( k.DDD.IsValid != DDDValidation.Valid ) {
+        if( k.DDD.IsValid != DDDValidation.OK ) {
           log.Warn( MSG_INVALID_DDD, k.DDD.IsValid, k.DDD.FileName );
           continue;
         }
         if( k.DDD.CardVehicleUsed != null && k.DDD.CardVehicleUsed.Items != null )
-          VU.AddRange( k.DDD.CardVehicleUsed.Items.Where( a => a.DT >= SD && a.DT <= ED ) );
+          VU.AddRange( k.DDD.CardVehicleUsed.Items.Where( a => a.StartTime >= SD && a.StartTime <= ED ) );
         if( k.DDD.EventsData != null && k.DDD.EventsData.Items != null )
           EVT.AddRange( k.DDD.EventsData.Items.Where( a => a.SD >= SD && a.SD <= ED ) );
         if( k.DDD.Places != null && k.DDD.Places.Items != null )
@@ -154,7 +154,7 @@ namespace AutoGRAPHService {
           CAI.AddRange( k.DDD.CardDriverActivities.Items.Where( a => a.Items != null && a.Date != null ).SelectMany(
             a => a.Items.Where( b => ( b.DT >= SD && b.DT <= ED ) ) ) );
       }
-      var vehicles = VU.Distinct( new EC_VehicleUsed() ).OrderBy( a => a.FirstUse ).ToArray();
+      var vehicles = VU.Distinct( new EC_VehicleUsed() ).OrderBy( a => a.StartTime ).ToArray();
       EVT = EVT.Distinct( new EC_EventData() ).OrderBy( a => a.SD ).ToList();
       PL = PL.Distinct( new EC_Place() ).OrderBy( a => a.DT ).ToList();
       CAI = CAI.Distinct( new EC_CardActivityChangeInfo() ).OrderBy( a => a.DT ).ToList();
@@ -162,8 +162,8 @@ namespace AutoGRAPHService {
       TachoActivityItem act0 = null;
       foreach( var activity in CAI ) {
         if( act0 != null ) act0.Duration = activity.DT.Value.Subtract( act0.DT );
-        var act1 = new TachoActivityItem() { DT = activity.DT.Value, State = activity.Type,
-          IsCrew = activity.Driver == TA_CardActivityDriver.Codriver };
+        var act1 = new TachoActivityItem() { DT = activity.DT.Value, State = ( TR_ActivityType )activity.Type,
+          IsCrew = activity.Driver == TA_CardActivityDriver.Crew };
         act0 = act1;
         var veh1 = vehicles.VehicleAt( activity.DT.Value );
         if( veh1 != null ) {
@@ -174,13 +174,13 @@ namespace AutoGRAPHService {
       }
       var EVTs = new List<TachoEventItem>();
       foreach( var item in PL ) {
-        var atEvt = new TachoEventItem() { DT = item.DT.Value, Event = item.DailyWorkPeriod, Odometer = item.Odometer };
+        var atEvt = new TachoEventItem() { DT = item.DT.Value, Event = ( TR_EventType )item.DailyWorkPeriod, Odometer = item.Odometer };
         var veh = vehicles.VehicleAt( atEvt.DT );
         if( veh != null && veh.Vehicle != null ) atEvt.Vehicle = veh.Vehicle.Number;
         EVTs.Add( atEvt );
       }
-      foreach( var item in EVT.Where( a => a.SD != null && a.EventType < TA_EventFaultType.NoFault ) ) {
-        var atEvt = new TachoEventItem() { DT = item.SD.Value, Event = ( TR_EventType )( ( int )item.EventType * 10 ) };
+      foreach( var item in EVT.Where( a => a.SD != null && a.EventType < TA_EventFaultType.VU_GeneralError ) ) {
+        var atEvt = new TachoEventItem() { DT = item.SD.Value, Event = ( TR_EventType )( ( int )item.EventType * 100 ) };
         var veh = vehicles.VehicleAt( atEvt.DT );
         if( veh != null && veh.Vehicle != null ) atEvt.Vehicle = veh.Vehicle.Number;
         EVTs.Add( atEvt );
@@ -256,6 +256,7 @@ namespace AutoGRAPHService {
           case GlobalSettingsState.UNINITIALIZED: {
             if( settings.UID == UID ) {
               if( !loadSchema( _name, path, settings ) ) {
+                SettingsCache.TryRemove( name.ToLower(), out settings );
                 return null;
               }
             } else {
@@ -352,8 +353,8 @@ namespace AutoGRAPHService {
     }
 
     protected Dictionary<string, object> filterProps( IAutoGRAPHShell shellProvider, Guid elementId ) {
-      var allProps = shellProvider.GetPropTypes( ElementType.DEVICE, elementId, true ) ?? new Dictionary<string, PropType>();
-      var driverProps = shellProvider.GetPropValues( ElementType.DEVICE, elementId, true ) ?? new SortedDictionary<string, object>();
+      var allProps = shellProvider.GetPropTypes( ElementType.Device, elementId, true ) ?? new Dictionary<string, PropType>();
+      var driverProps = shellProvider.GetPropValues( ElementType.Device, elementId, true ) ?? new SortedDictionary<string, object>();
       return driverProps.Where( p => {
         PropType type;
         return allProps.TryGetValue( p.Key, out type ) && PropTypeTable.Contains( type );
@@ -363,8 +364,9 @@ namespace AutoGRAPHService {
     protected RemoteEndpointMessageProperty RemoteEndpoint
     {
       get {
+        // Mono's HTTP channel gives no client address: the log shows it empty there.
         var rem = OperationContext.Current.IncomingMessageProperties[ RemoteEndpointMessageProperty.Name ]
-          as RemoteEndpointMessageProperty;
+          as RemoteEndpointMessageProperty ?? new RemoteEndpointMessageProperty( "", 0 );
         return rem;
       }
     }
@@ -426,7 +428,7 @@ namespace AutoGRAPHService {
 
     protected IStorage createStorage( string directory ) {
       return new LocalDiskStorage( log, GlobalSettings.serializerXmlSettings,
-        GlobalSettings.serializerBinarySettings, cleanTimeoutDays: 30, filePrefix: directory + @"\" + PATH_PREFIX + "_" );
+        GlobalSettings.serializerBinarySettings, cleanTimeoutDays: 30, filePrefix: Path.Combine( directory, PATH_PREFIX + "_" ) );
     }
 
     protected REnumDevices enumDevices( string schemaName ) {
@@ -434,7 +436,7 @@ namespace AutoGRAPHService {
       if( settings == null )
         throw new InvalidOperationException( "Schema not found: " + schemaName );
       var ih = settings.getModule<IDeviceDataHandler>( true );
-      var devices = settings.currentDeviceSelector.ShellProvider.GetElementNodes( ElementType.DEVICE, Guid.Empty );
+      var devices = settings.currentDeviceSelector.ShellProvider.GetElementNodes( ElementType.Device, Guid.Empty );
       var cUser = currentUser;
       var defDevices = cUser == null ? null : cUser.Devices;
       var serials = settings.currentDeviceSelector.GetDevicesSerial( settings.currentDeviceSelector.GetActiveDeviceDbPrms() );
@@ -456,8 +458,9 @@ namespace AutoGRAPHService {
       var settings = this[schemaName];
       var deviceList = this.enumDevices( schemaName ).Items.
         Where( a => a.Allowed ).ToDictionary( a => a.ID );
-      return deviceIDs.Where( a => deviceList.ContainsKey( a ) ).ToDictionary( a => a, a => new RParameters( deviceList[ a ],
-        settings.currentDeviceSelector.GetAllPrmNames( settings.currentDeviceSelector.GetDeviceModuleIndex( a ) ) ) );
+      return deviceIDs.Where( a => deviceList.ContainsKey( a ) ).ToDictionary( a => a, a => {
+        var names = settings.currentDeviceSelector.GetAllPrmNames( settings.currentDeviceSelector.GetDeviceModuleIndex( a ) );
+        return new RParameters( deviceList[ a ], names.Item1, names.Item2, names.Item3 ); } );
     }
 
     protected RSchema[] enumSchemas() {
@@ -489,7 +492,7 @@ namespace AutoGRAPHService {
           switch( elm.Type ) {
             case GroupNodeType.ELEMENT: {
               if( !result.ContainsKey( k ) ) {
-                var icon = module == null ? null : module.ShellProvider.GetImageProps( ElementType.GEO_FENCE, k );
+                var icon = module == null ? null : module.ShellProvider.GetImageProps( ElementType.Geofence, k );
                 result.Add( k, new RGeoFence( elm, icon ) );
               }
               break;
@@ -497,7 +500,7 @@ namespace AutoGRAPHService {
             case GroupNodeType.NODE: {
               foreach( var child in getElements( elm ) ) {
                 if( !result.ContainsKey( child.GUID ) ) {
-                  var icon = module == null ? null : module.ShellProvider.GetImageProps( ElementType.GEO_FENCE, k );
+                  var icon = module == null ? null : module.ShellProvider.GetImageProps( ElementType.Geofence, k );
                   result.Add( child.GUID, new RGeoFence( child, icon ) );
                 }
               }
@@ -582,7 +585,7 @@ namespace AutoGRAPHService {
       var settings = this[schemaName];
       var iac = settings.currentDeviceSelector.ShellProvider;
       var devices = this.enumDevices( schemaName ).Items.ToDictionary( a => a.ID );
-      return deviceIDs.Where( a => devices.ContainsKey( a ) ).ToDictionary( a => a, a => new RProperties( filterProps( iac, a ) ) );
+      return deviceIDs.Where( a => devices.ContainsKey( a ) ).ToDictionary( a => a, a => new RProperties( a, devices[ a ].Name, filterProps( iac, a ) ) );
     }
 
     protected Dictionary<Guid, object> getProperty( string schemaName, Guid[] deviceIDs, string propertyName ) {
@@ -592,11 +595,11 @@ namespace AutoGRAPHService {
     }
 
     private object getPropertyValue( IAutoGRAPHShell shellProvider, Guid elementId, string propertyName ) {
-      var types = shellProvider.GetPropTypes( ElementType.DEVICE, elementId, true ) ?? new Dictionary<string, PropType>();
+      var types = shellProvider.GetPropTypes( ElementType.Device, elementId, true ) ?? new Dictionary<string, PropType>();
       var name = types.Where( b => b.Key == propertyName ).Select( b => b.Key ).FirstOrDefault();
       if( name == null ) return null;
       var prop = new RegistryProperty() { name = name };
-      shellProvider.GetProps( ElementType.DEVICE, elementId, true, new RegistryProperty[] { prop } );
+      shellProvider.GetProps( ElementType.Device, elementId, true, new RegistryProperty[] { prop } );
       return prop.value;
     }
 
@@ -663,7 +666,7 @@ namespace AutoGRAPHService {
           new MaskFinder( stageName ) : null;
         foreach( var rt in t.Value.Trips ) {
           var stgs = coord == null ? rt.Stages.Where( a => a.Name == stageName ).ToArray() :
-            rt.Stages.Where( a => a.Name.StartsWith( stageName ) ).ToArray();
+            rt.Stages.Where( a => coord.IsMatch( a.Name ) ).ToArray();
           if( !stgs.Any() ) continue;
           if( stage == null ) {
             stage = new RTripStage() { Alias = stgs[ 0 ].Alias, Name = stgs[ 0 ].Name, Params = stgs[ 0 ].Params };
@@ -698,7 +701,7 @@ namespace AutoGRAPHService {
           addMovingPointsImplementTimeSpan:true, handlerContainsAllDataArrays:null, getTimeSpanDelegate:null,
           imagesSizeDeviceIcons:ImagesSize.SIZE_12, imagesSizeFenceIcons:ImagesSize.SIZE_12 ); // fill dataArrays
         var tracks = dataArrays.tripsInfo.Select( a => new RTrackInfo(
-          dataArrays.udt[ a.udtIndex ].charArr[ udtCharIndexes.UNIQUE_ID ], dataArrays ) ).ToArray();
+          dataArrays.TrackPoints( a ) ) ).ToArray();
         results.TryAdd( id, tracks );
       } );
       return results.ToDictionary( a => a.Key, a => a.Value );
@@ -726,8 +729,7 @@ namespace AutoGRAPHService {
       RGeoFence[] geofences = null ) {
       var dataArrays = new DataArrays();
       if( geofences != null ) {
-        var _gfs = geofences.Where( a => a != null && a.Geofences != null && a.Geofences.Length > 0 ).Select( a => a.
-          Geofences[ 0 ] ).ToArray();
+        var _gfs = geofences.Where( a => a != null ).ToArray();
         var af = new GeoFenceArrays( _gfs );
         var onlineInfo = settings.currentViewer.ShellProvider.Viewer_GetReportInfo( Guid.Empty, id, SourceType.INTERNET,
           null, dataArrays, true, timeSpan, ImagesSize.SIZE_12, ImagesSize.SIZE_12, af ); // fill dataArrays
@@ -849,7 +851,7 @@ namespace AutoGRAPHService {
     }
     #region fw_Changed
     private void fw_Changed( object sender, FileSystemEventArgs e ) {
-      var k0 = e.Name.IndexOf( '\\' );
+      var k0 = e.Name.IndexOf( Path.DirectorySeparatorChar );
       if( k0 < 0 ) return;
       FileWatchState ds;
       if( !dicFSW.TryGetValue( sender as FileSystemWatcher, out ds ) ) return;

@@ -17,22 +17,14 @@ namespace AutoGRAPHService
 	using System.ServiceProcess;
 	using System.Text;
 	using System.Security.Principal;
-	using AddressBase;
 	using AGInterfaces;
 	using AGInterfaces.Classes;
 	using AppLicensing;
 	using AutoGRAPHShell;
-	using DataLoader;
-	using DataLoader.ReportHelpers;
-	using DataLoader.Reports;
 	using DataServer;
 	using NLog;
 	using Ionic.Zip;
-	using TachoGraph;
-	using TachoGraph.Helpers;
 	using StringHelpers = AutoGRAPHShell.StringHelpers;
-	using TachoGraph.Helpers.Digital;
-	using TachoGraph.Helpers.Digital.TachoNET;
 
 	/// <summary>
 	/// AutoGRAPH web API
@@ -163,7 +155,7 @@ namespace AutoGRAPHService
 			{
 				string cus = authEnabled ? currentUser.FilesPath : commonDir;
 				cms.Position = 0;
-				using (ZipFile zip = ZipFile.Read(cms, Encoding.GetEncoding(1251)))
+				using (ZipFile zip = ZipFile.Read(cms, new ReadOptions { Encoding = Encoding.GetEncoding(1251) }))
 				{
 
 					var unzip = zip.ToList();
@@ -429,7 +421,7 @@ namespace AutoGRAPHService
 			Guid[] uids = TextUtilities.ParseGuids(sn);
 
 			TimeSpan liveTo = TimeSpan.FromMilliseconds(int.Parse(t)), waitFor = TimeSpan.FromMilliseconds(int.Parse(t1));
-			log.Info(LOG_WAIT_FOR_EVENTS, new object[] { PeerInfo, age, (int)liveTo.TotalMilliseconds, (int)waitFor.TotalMilliseconds, TextUtilities.JoinGuids(uids, null) });
+			log.Info(LOG_WAIT_DATA, new object[] { PeerInfo, age, (int)liveTo.TotalMilliseconds, (int)waitFor.TotalMilliseconds, TextUtilities.JoinGuids(uids, null) });
 			return waitData(age, uids, liveTo, waitFor);
 		}
 	}

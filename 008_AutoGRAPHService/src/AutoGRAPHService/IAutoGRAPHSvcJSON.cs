@@ -4,7 +4,6 @@ using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.IO;
 using AGInterfaces.Classes;
-using Tacho;
 
 namespace AutoGRAPHService
 {

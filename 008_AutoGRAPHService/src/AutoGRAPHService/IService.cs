@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.IO;
-using Tacho;
 
 namespace AutoGRAPHService
 {

@@ -58,7 +58,7 @@ namespace AutoGRAPHService
             this.Properties = prop.Where(a12 => AutoGRAPHService.AutoGRAPHSvcBase.PropTypeTable.Contains(a12.type))
                 .Select(a13 => new RProperty(a13)).ToArray();
 
-            var p = this.Properties.FirstOrDefault(a14 => a14.RegProp.name == searchName);
+            var p = this.Properties.FirstOrDefault(a14 => a14.Name == searchName);
             if (p != null)
                 this.DriverID = (p.Value as string) ?? "";
         }

@@ -16,7 +16,8 @@ public class ROnlineInfo
     private RPoint m_Point;
     private DateTime m_DateTime;
     private ROnlineState m_State;
-    private double m_Speed, m_Course;
+    private object m_Speed;
+    private double m_Course;
     /// <summary>
     /// GetParamName tries these suffixes in array order and removes the first one the name ends
     /// with.
@@ -33,6 +34,21 @@ public class ROnlineInfo
     public ROnlineInfo()
     {
     }
+
+    /// <summary>
+    /// The latest values of the parameters that tell these, or NULLSPECIAL when the device's
+    /// data can't be read; outerID is 1 for a device of an external provider.
+    /// </summary>
+    public object Driver { get; set; }
+    public object Crew { get; set; }
+    public object Flag { get; set; }
+    public object DI { get; set; }
+    public object Charging { get; set; }
+    public object Latitude { get; set; }
+    public object Longitude { get; set; }
+    public object Geofences { get; set; }
+    public object Temperature { get; set; }
+    public int outerID { get; set; }
 
     internal ROnlineInfo(RDeviceItem dev, AG.FinalFields ff, SortedDictionary<string, object> vals, SortedDictionary<string, AG.DevSwitchPrmStatusInfo> sws, string address)
     {
@@ -170,7 +186,7 @@ public class ROnlineInfo
         }
     }
 
-    public double Speed
+    public object Speed
     {
         get
         {

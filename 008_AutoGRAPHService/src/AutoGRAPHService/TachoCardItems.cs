@@ -1,7 +1,5 @@
 using AutoGRAPHShell;
 using System;
-using BINParser;
-using BINParser.Tacho;
 
 namespace AutoGRAPHService
 {

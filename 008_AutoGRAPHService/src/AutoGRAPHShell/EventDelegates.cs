@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using AGInterfaces;
-using AGInterfaces.Constants;
 using DevExpress.XtraTreeList;
 
 namespace AutoGRAPHShell

@@ -1,7 +1,6 @@
 using System;
 
 using AGInterfaces.Classes;
-using AGInterfaces.Constants;
 
 namespace BrariNo
 {
