@@ -20,6 +20,9 @@ namespace AutoGRAPHService
             soap.AddServiceEndpoint(typeof(IAutoGRAPHSvc), new BasicHttpBinding(), "");
             var json = new WebServiceHost(typeof(AutoGRAPHSvcJSON), new Uri(jsonAddress));
             json.AddServiceEndpoint(typeof(IAutoGRAPHSvcJSON), new WebHttpBinding(), "").Behaviors.Add(new WrappedJsonBehavior());
+            // a service object a call: each call runs as the user its own headers name
+            foreach (var host in new ServiceHostBase[] { soap, json })
+                host.Description.Behaviors.Find<ServiceBehaviorAttribute>().InstanceContextMode = InstanceContextMode.PerCall;
             soap.Open();
             json.Open();
             return new ServiceHostBase[] { soap, json };

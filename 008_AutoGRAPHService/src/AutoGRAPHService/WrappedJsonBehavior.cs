@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Runtime.Serialization.Json;
+using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
 using System.ServiceModel.Dispatcher;
@@ -9,12 +10,32 @@ using System.ServiceModel.Web;
 namespace AutoGRAPHService
 {
     /// <summary>
-    /// The web behaviour of the JSON host. Mono's formatter reads a wrapped request of two or
-    /// more parameters (Login's {"UserName": ..., "Password": ...}) as if it had one, and fails;
-    /// this one reads each member of the wrapper into the parameter of its name.
+    /// The web behaviour of the JSON host, for two things Mono's lacks. Its formatter reads a
+    /// wrapped request of two or more parameters (Login's {"UserName": ..., "Password": ...}) as
+    /// if it had one, and fails: this one reads each member of the wrapper into the parameter of
+    /// its name. And it answers with its own HTTP status: this one sends the status that the
+    /// operation put in its outgoing message properties.
     /// </summary>
     public class WrappedJsonBehavior : WebHttpBehavior
     {
+        public override void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher)
+        {
+            base.ApplyDispatchBehavior(endpoint, endpointDispatcher);
+            endpointDispatcher.DispatchRuntime.MessageInspectors.Add(new ResponseStatus());
+        }
+
+        private class ResponseStatus : IDispatchMessageInspector
+        {
+            public object AfterReceiveRequest(ref Message request, IClientChannel channel, InstanceContext instanceContext) { return null; }
+
+            public void BeforeSendReply(ref Message reply, object correlationState)
+            {
+                object status;
+                if (reply != null && OperationContext.Current.OutgoingMessageProperties.TryGetValue(HttpResponseMessageProperty.Name, out status))
+                    reply.Properties[HttpResponseMessageProperty.Name] = status;
+            }
+        }
+
         protected override IDispatchMessageFormatter GetRequestDispatchFormatter(OperationDescription operation, ServiceEndpoint endpoint)
         {
             var invoke = operation.Behaviors.Find<WebInvokeAttribute>();
