@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Specialized;
 using System.Configuration;
+using System.IO;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.Threading;
@@ -12,30 +14,11 @@ namespace AutoGRAPHService
     public static class Program
     {
         /// <summary>
-        /// Opens the SOAP host of AutoGRAPHSvc and the JSON host of AutoGRAPHSvcJSON.
+        /// Takes the folders, the authentication switch and the users file from the settings,
+        /// and opens the SOAP host of AutoGRAPHSvc and the JSON host of AutoGRAPHSvcJSON.
         /// </summary>
-        public static ServiceHostBase[] Open(string soapAddress, string jsonAddress)
+        public static ServiceHostBase[] Start(NameValueCollection config)
         {
-            var soap = new ServiceHost(typeof(AutoGRAPHSvc), new Uri(soapAddress));
-            soap.AddServiceEndpoint(typeof(IAutoGRAPHSvc), new BasicHttpBinding(), "");
-            var json = new WebServiceHost(typeof(AutoGRAPHSvcJSON), new Uri(jsonAddress));
-            json.AddServiceEndpoint(typeof(IAutoGRAPHSvcJSON), new WebHttpBinding(), "").Behaviors.Add(new WrappedJsonBehavior());
-            // a service object a call: each call runs as the user its own headers name
-            foreach (var host in new ServiceHostBase[] { soap, json })
-                host.Description.Behaviors.Find<ServiceBehaviorAttribute>().InstanceContextMode = InstanceContextMode.PerCall;
-            soap.Open();
-            json.Open();
-            return new ServiceHostBase[] { soap, json };
-        }
-
-        /// <summary>
-        /// Reads App.config (relative folders are taken from the program's folder), opens the
-        /// hosts and runs until stopped.
-        /// </summary>
-        public static void Main()
-        {
-            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
-            var config = ConfigurationManager.AppSettings;
             AutoGRAPHSvcBase.commonDir = config["commonDir"];
             AutoGRAPHSvcBase.dataDir = config["dataDir"];
             AutoGRAPHSvcBase.shellFolder = config["shellFolder"];
@@ -43,9 +26,28 @@ namespace AutoGRAPHService
             AutoGRAPHSvcBase.authEnabled = bool.Parse(config["authEnabled"]);
             AutoGRAPHSvcBase.UserValidator = new FileUserValidator(config["usersFile"]);
             ServiceSettings.AppStorage = new LocalDiskStorage(GlobalSettings.logger, GlobalSettings.serializerXmlSettings,
-                GlobalSettings.serializerBinarySettings, 30, System.IO.Path.Combine(AutoGRAPHSvcBase.commonDir, "RU_"));
-            Open(config["soapAddress"], config["jsonAddress"]);
+                GlobalSettings.serializerBinarySettings, 30, Path.Combine(AutoGRAPHSvcBase.commonDir, "RU_"));
+
+            var soap = new ServiceHost(typeof(AutoGRAPHSvc), new Uri(config["soapAddress"]));
+            soap.AddServiceEndpoint(typeof(IAutoGRAPHSvc), new BasicHttpBinding(), "");
+            var json = new WebServiceHost(typeof(AutoGRAPHSvcJSON), new Uri(config["jsonAddress"]));
+            json.AddServiceEndpoint(typeof(IAutoGRAPHSvcJSON), new WebHttpBinding(), "").Behaviors.Add(new WrappedJsonBehavior());
+            // a service object a call: each call runs as the user its own headers name
+            foreach (var host in new ServiceHostBase[] { soap, json })
+                host.Description.Behaviors.Find<ServiceBehaviorAttribute>().InstanceContextMode = InstanceContextMode.PerCall;
+            soap.Open();
+            json.Open();
             GlobalSettings.logger.Info("Listening: {0} {1}", config["soapAddress"], config["jsonAddress"]);
+            return new ServiceHostBase[] { soap, json };
+        }
+
+        /// <summary>
+        /// Runs with App.config's settings, its folders taken from the program's folder, until stopped.
+        /// </summary>
+        public static void Main()
+        {
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            Start(ConfigurationManager.AppSettings);
             Thread.Sleep(Timeout.Infinite);
         }
     }
