@@ -16,6 +16,7 @@ namespace AGInterfaces
         /// The name a schema knows the module by; the class's full name when not set.
         /// </summary>
         public string TypeName { get; set; }
+        public ModuleType Type { get; set; }
         public ModuleInfoAttribute(string name, string group, string description, bool hidden)
         {
             Name = name; Group = group; Description = description; Hidden = hidden;

@@ -183,7 +183,7 @@ namespace AutoGRAPHService
             {
                 var thrd = new ReportRunner();
                 thrd.owner = this;
-                string path = DirectoryReports + '\\' + title;
+                string path = DirectoryReports + Path.DirectorySeparatorChar + title;
                 if (isInReportsFolder(path) && System.IO.File.Exists(path))
                 {
                     thrd.worker = new ReportJob(settings, title, path, dic, ids, beg, end, adhoc, format, ignoreErr, withStatistic);
@@ -233,7 +233,7 @@ namespace AutoGRAPHService
             var events = new List<ReportJob>();
             foreach (var title in titles)
             {
-                string path = DirectoryReports + '\\' + title;
+                string path = DirectoryReports + Path.DirectorySeparatorChar + title;
                 if (isInReportsFolder(path) && System.IO.File.Exists(path))
                 {
                     ReportJob report = new ReportJob(settings, title, path, dic, ids, beg, end, adhoc, format, ignoreErr, withStatistic);
@@ -373,7 +373,7 @@ namespace AutoGRAPHService
             {
                 // The trailing separator stops a sibling folder such as "Reports2" from matching a
                 // root of "Reports".
-                string root = Path.GetFullPath(DirectoryReports + '\\');
+                string root = Path.GetFullPath(DirectoryReports + Path.DirectorySeparatorChar);
                 // Matching ignores case, as Windows paths do.
                 return Path.GetFullPath(path).StartsWith(root, StringComparison.OrdinalIgnoreCase);
             }

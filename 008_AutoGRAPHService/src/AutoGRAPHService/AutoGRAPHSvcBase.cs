@@ -276,8 +276,8 @@ namespace AutoGRAPHService {
           }
           case GlobalSettingsState.LOADED: {
             var fn0 = GlobalSettings.KmlFilePath( path, _name );
-            var fn2 = new FileInfo( path + @"\DevicesSchemes_" + _name + ".xml" ).LastWriteTime;
-            var fn3 = new FileInfo( path + @"\DevicesElements_" + _name + ".agd" ).LastWriteTime;
+            var fn2 = new FileInfo( path + Path.DirectorySeparatorChar + "DevicesSchemes_" + _name + ".xml" ).LastWriteTime;
+            var fn3 = new FileInfo( path + Path.DirectorySeparatorChar + "DevicesElements_" + _name + ".agd" ).LastWriteTime;
             var fn4 = File.Exists( fn0 ) ? new FileInfo( fn0 ).LastWriteTime : DateTime.MinValue;
             if( fn2 > settings.LWSchemaFile || fn3 > settings.LWDevicesFile || fn4 > settings.LWGeoFencesFile ) {
               var settings1 = new GlobalSettings( shellFolder, shellFolder ) { storage = storage };
@@ -304,10 +304,10 @@ namespace AutoGRAPHService {
         var recompiled = false;
         var shellFile = shellFolder + IApplicationDictionary.DICTIONARY_FILE;
         settings.loadDictionary( shellFile, shellFolder );
-        var fn0 = path + @"\DevicesSchemes_" + name + ".xml";
-        var fn1 = path + @"\DevicesElements_" + name + ".agd";
+        var fn0 = path + Path.DirectorySeparatorChar + "DevicesSchemes_" + name + ".xml";
+        var fn1 = path + Path.DirectorySeparatorChar + "DevicesElements_" + name + ".agd";
         var fn2 = GlobalSettings.ShellElementsPath( path, name );
-        var fn5 = path + @"\ExtElements_" + name + ".agd";
+        var fn5 = path + Path.DirectorySeparatorChar + "ExtElements_" + name + ".agd";
         var fn3 = GlobalSettings.GeoFencesPath( path, name );
         var fn4 = GlobalSettings.KmlFilePath( path, name );
         log.Debug( "{0}\t{1}", "AUTOGRAPH SHELL:\tSCHEMA SERVICE", fn4 );
@@ -500,7 +500,7 @@ namespace AutoGRAPHService {
             case GroupNodeType.NODE: {
               foreach( var child in getElements( elm ) ) {
                 if( !result.ContainsKey( child.GUID ) ) {
-                  var icon = module == null ? null : module.ShellProvider.GetImageProps( ElementType.Geofence, k );
+                  var icon = module == null ? null : module.ShellProvider.GetImageProps( ElementType.Geofence, child.GUID );
                   result.Add( child.GUID, new RGeoFence( child, icon ) );
                 }
               }

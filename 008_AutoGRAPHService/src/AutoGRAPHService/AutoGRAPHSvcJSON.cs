@@ -117,7 +117,7 @@ namespace AutoGRAPHService
 
 		private ServerSchemaItem[] GetSchemas(string cus)
 		{
-			string[] fileNames = Directory.EnumerateFiles(cus + "\\schemas", "*.amr").ToArray();
+			string[] fileNames = Directory.EnumerateFiles(Path.Combine(cus, "schemas"), "*.amr").ToArray();
 			List<ServerSchemaItem> schemas = new List<ServerSchemaItem>();
 			for (int i = 0; i < fileNames.Length; i++)
 			{
@@ -160,11 +160,11 @@ namespace AutoGRAPHService
 
 					var unzip = zip.ToList();
 
-					ExtractOfType(unzip, x => x.FileName.EndsWith(".bmp"), cus + "\\cards\\yellow");
-					ExtractOfType(unzip, x => x.FileName.EndsWith(".bmp"), cus + "\\cards\\red");
-					ExtractOfType(unzip, x => x.FileName.EndsWith(".bmp"), cus + "\\cards\\white");
-					ExtractOfType(unzip, x => x.FileName.EndsWith(".bmp"), cus + "\\cards\\control");
-					ExtractOfType(unzip, x => x.FileName.EndsWith(".bmp"), cus + "\\cards\\driver");
+					ExtractOfType(unzip, x => x.FileName.EndsWith(".bmp"), Path.Combine(cus, "cards", "yellow"));
+					ExtractOfType(unzip, x => x.FileName.EndsWith(".bmp"), Path.Combine(cus, "cards", "red"));
+					ExtractOfType(unzip, x => x.FileName.EndsWith(".bmp"), Path.Combine(cus, "cards", "white"));
+					ExtractOfType(unzip, x => x.FileName.EndsWith(".bmp"), Path.Combine(cus, "cards", "control"));
+					ExtractOfType(unzip, x => x.FileName.EndsWith(".bmp"), Path.Combine(cus, "cards", "driver"));
 
 					try
 					{
@@ -174,7 +174,7 @@ namespace AutoGRAPHService
 					{
 					}
 
-					var de = ExtractOfType(unzip, x => x.FileName.EndsWith(".amr"), cus + "\\schemas");
+					var de = ExtractOfType(unzip, x => x.FileName.EndsWith(".amr"), Path.Combine(cus, "schemas"));
 
 					log.Info(LOG_SCHEMA_UPLOAD, PeerInfo, 2, Path.GetFileName(de));
 				}

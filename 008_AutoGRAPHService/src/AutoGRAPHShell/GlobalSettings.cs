@@ -34,9 +34,9 @@ namespace AutoGRAPHShell.Classes
         public static readonly XmlReaderSettings serializerXmlSettings = new XmlReaderSettings { IgnoreComments = true };
         public static readonly XmlReaderSettings serializerBinarySettings = new XmlReaderSettings { IgnoreComments = true, IgnoreWhitespace = true };
 
-        public static string ShellElementsPath(string path, string name) { return path + @"\ShellElements_" + name + ".agd"; }
-        public static string GeoFencesPath(string path, string name) { return path + @"\GeoFences_" + name + ".agd"; }
-        public static string KmlFilePath(string path, string name) { return path + @"\GeoFences_" + name + ".kml"; }
+        public static string ShellElementsPath(string path, string name) { return Path.Combine(path, "ShellElements_" + name + ".agd"); }
+        public static string GeoFencesPath(string path, string name) { return Path.Combine(path, "GeoFences_" + name + ".agd"); }
+        public static string KmlFilePath(string path, string name) { return Path.Combine(path, "GeoFences_" + name + ".kml"); }
 
         public readonly Guid UID;
         public IStorage storage;
@@ -184,7 +184,7 @@ namespace AutoGRAPHShell.Classes
             var installed = new InstalledModule
             {
                 GUID = Guid.NewGuid(), Module = module,
-                ModuleInfo = new ModuleInfo { TypeName = typeName, Name = info.Name, moduleType = module is IDeviceDataHandler ? ModuleType.HANDLER : module is IViewer ? ModuleType.VIEWER : ModuleType.MODULE },
+                ModuleInfo = new ModuleInfo { TypeName = typeName, Name = info.Name, moduleType = info.Type | (module is IViewer ? ModuleType.VIEWER : ModuleType.MODULE) },
             };
             installed.ShellProvider = new ShellProvider(this, installed);
             installedModules.Add(installed);

@@ -86,7 +86,7 @@ namespace AutoGRAPHShell
 
     public static class IApplicationDictionary
     {
-        public const string DICTIONARY_FILE = @"\Dictionary.xml";
+        public static readonly string DICTIONARY_FILE = Path.DirectorySeparatorChar + "Dictionary.xml";
     }
 
     public static class StringHelpers

@@ -30,7 +30,7 @@ namespace AutoGRAPHShell.Modules.DeviceDataHandler
     /// <summary>
     /// The shell's handler of device data: the latest values of each device's parameters.
     /// </summary>
-    [ModuleInfo("Device data handler", "Basic", "Online values of the devices", true)]
+    [ModuleInfo("Device data handler", "Basic", "Online values of the devices", true, Type = ModuleType.HANDLER)]
     public class DeviceDataHandlerModule : IAutoGRAPHModule, IDeviceDataHandler
     {
         private GlobalSettings settings;

@@ -31,7 +31,7 @@ namespace AutoGRAPHShell.Modules.StagesViewer
     /// <summary>
     /// The module that lists the stages of the devices.
     /// </summary>
-    [ModuleInfo("Stages viewer", "Basic", "Stages of the devices", false, TypeName = "com.garsatia.UniversalModuleHandler")]
+    [ModuleInfo("Stages viewer", "Basic", "Stages of the devices", false, TypeName = "com.garsatia.UniversalModuleHandler", Type = ModuleType.HANDLER)]
     public class StagesViewerModule : IAutoGRAPHModule
     {
         void IAutoGRAPHModule.Initialize(IAutoGRAPHShell shellProvider) { }
