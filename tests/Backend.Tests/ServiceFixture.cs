@@ -97,7 +97,8 @@ namespace Backend.Tests
             var request = (HttpWebRequest)WebRequest.Create(Json + path);
             request.Method = method;
             request.Timeout = 60000;
-            for (var i = 0; i < headers.Length; i += 2) request.Headers[headers[i]] = headers[i + 1];
+            for (var i = 0; i < headers.Length; i += 2)
+                if (headers[i] == "Accept") request.Accept = headers[i + 1]; else request.Headers[headers[i]] = headers[i + 1];
             if (body != null)
             {
                 request.ContentType = contentType;

@@ -72,7 +72,7 @@ internal class ReportBatch
         {
             return
             this.jobs.All(o =>
-                !o.doneSignal.WaitOne(1));
+                o.doneSignal.WaitOne(1));
         }
     }
 }
