@@ -16,9 +16,6 @@ namespace Backend.Tests
         private readonly ServiceFixture svc;
         public DeviceDataTests(ServiceFixture svc) { this.svc = svc; }
 
-        private static readonly DateTime Day = F.Day;
-        private static DateTime At(double hours) { return Day.AddHours(hours); }
-
         [Fact]
         public void OnlineInfoGivesTheLatestValuesOfEachDevice()
         {
