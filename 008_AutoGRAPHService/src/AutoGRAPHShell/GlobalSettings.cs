@@ -61,6 +61,10 @@ namespace AutoGRAPHShell.Classes
         /// The devices served by an external provider.
         /// </summary>
         public readonly HashSet<Guid> extDevices = new HashSet<Guid>();
+        /// <summary>
+        /// The schema's geofences with their KML shapes, made once the schema is loaded.
+        /// </summary>
+        public IGeoFence[] schemaGeoFences = new IGeoFence[0];
         public readonly Dictionary<string, string> dictionary = new Dictionary<string, string>();
 
         public readonly Dictionary<string, Type> availableModules = new Dictionary<string, Type>();
@@ -78,6 +82,16 @@ namespace AutoGRAPHShell.Classes
         {
             Dictionary<Guid, GroupOrElementInfo> result;
             return elementGuids.TryGetValue(type, out result) ? result : new Dictionary<Guid, GroupOrElementInfo>();
+        }
+
+        /// <summary>
+        /// The records of a device of the schema, null for an unknown one; throws when its data
+        /// can't be read.
+        /// </summary>
+        public DeviceRecord[] deviceRecords(Guid deviceGuid)
+        {
+            var device = Node(ElementType.Device, deviceGuid);
+            return device == null ? null : ((DeviceDataBase)currentDeviceDatabase.Module).Records(device.Serial);
         }
 
         public ElementNode Node(ElementType type, Guid guid)
@@ -155,6 +169,7 @@ namespace AutoGRAPHShell.Classes
             currentDeviceSelector = new DeviceSelector(this);
             currentTripSelector = newShellPart("AutoGRAPHShell.TripsSelector", null);
             currentViewer = newShellPart("AutoGRAPHShell.Viewer", null);
+            schemaGeoFences = SchemaGeoFence.Of(this);
             foreach (var name in scheme.Modules ?? new string[0])
             {
                 if (availableModules.ContainsKey(name)) installModule(name);

@@ -106,10 +106,7 @@ namespace AutoGRAPHShell.Classes
         /// </summary>
         private DeviceRecord[] Records(Guid deviceGuid)
         {
-            var device = settings.Node(ElementType.Device, deviceGuid);
-            var database = settings.currentDeviceDatabase.Module as DeviceDataBase;
-            if (device == null) return null;
-            try { return database.Records(device.Serial); } catch (DirectoryNotFoundException) { return new DeviceRecord[0]; }
+            try { return settings.deviceRecords(deviceGuid); } catch (DirectoryNotFoundException) { return new DeviceRecord[0]; }
         }
 
         public SharedTripInfo[] TripsSelector_GetReportInfo(Guid selectorGuid, Guid deviceGuid, object filter, bool byTrips, DataArrays dataArrays,
@@ -117,7 +114,7 @@ namespace AutoGRAPHShell.Classes
             Func<Guid, ReportTimeSpan> getTimeSpanDelegate = null, ImagesSize imagesSizeDeviceIcons = ImagesSize.SIZE_12, ImagesSize imagesSizeFenceIcons = ImagesSize.SIZE_12)
         {
             var records = Records(deviceGuid);
-            return records == null ? null : TripsComputer.Fill(settings, records, dataArrays, timeSpan, SchemaGeoFence.Of(settings));
+            return records == null ? null : TripsComputer.Fill(settings, records, dataArrays, timeSpan, settings.schemaGeoFences);
         }
 
         public OnlineInfo Viewer_GetReportInfo(Guid viewerGuid, Guid deviceGuid, SourceType sourceType, object filter, DataArrays dataArrays, bool byTrips,

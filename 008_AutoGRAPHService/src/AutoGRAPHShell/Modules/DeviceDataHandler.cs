@@ -44,8 +44,7 @@ namespace AutoGRAPHShell.Modules.DeviceDataHandler
         /// </summary>
         public OnlinePrm[] OnlineGetPrms(Guid deviceGuid, DevOnlineParameters parameters)
         {
-            var device = settings.Node(ElementType.Device, deviceGuid);
-            var records = ((DeviceDataBase)settings.currentDeviceDatabase.Module).Records(device.Serial);
+            var records = settings.deviceRecords(deviceGuid);
             var values = new Dictionary<string, object>();
             foreach (var r in records) foreach (var v in r.values) values[v.Key] = v.Value;
             var last = records.LastOrDefault();
@@ -55,7 +54,7 @@ namespace AutoGRAPHShell.Modules.DeviceDataHandler
                 values["Longitude"] = last.crd.longitude;
                 values["Speed"] = last.speed;
                 values["Course"] = last.course;
-                var inside = string.Join(", ", SchemaGeoFence.Of(settings).Where(g => TripsComputer.Contains(g, last.crd)).Select(g => settings.geoFenceGuids[g.ID].Name));
+                var inside = string.Join(", ", settings.schemaGeoFences.Where(g => TripsComputer.Contains(g, last.crd)).Select(g => settings.geoFenceGuids[g.ID].Name));
                 foreach (var p in settings.currentDeviceSelector.GeofencePrms) values[p.amParameterName] = inside;
             }
             return values.Select(v => new OnlinePrm { amParameterName = v.Key, value = v.Value }).ToArray();
