@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Text;
 using System.Threading;
 using AutoGRAPHService;
@@ -45,6 +47,44 @@ namespace Backend.Tests
             Assert.Null(svc.Call(c => c.GetReportsResult(token)));
             Assert.Equal(ReportStatus.NotFound, svc.Call(c => c.GetReportsStatus(token)));
             Assert.Equal(Guid.Empty, svc.Call(c => c.ExecuteReports(F.Schema, new[] { "None.cfg" }, Devices, F.Day, F.Day, false, ReportFormat.PDF, false, false)));
+        }
+
+        private static readonly string JsonArgs = "Demo/Trips.cfg,Ask.cfg/" + F.Truck1 + "," + F.Truck2 + "/20261201/20261202/false/";
+
+        [Fact]
+        public void JsonGetReportsRendersThroughTheSoapCode()
+        {
+            var files = svc.Get<Dictionary<string, byte[]>>("GetReports/" + JsonArgs + "Excel2007/false/false");
+            Assert.Equal(new[] { "Trips.xlsx" }, files.Keys);
+            Assert.Contains("Truck 2 (B456CD): trips 1", Encoding.UTF8.GetString(files["Trips.xlsx"]));
+            // a number that names no format is refused, and the service goes on
+            Assert.NotEqual(HttpStatusCode.OK, svc.Http("GET", "GetReports/" + JsonArgs + "9/false/false").Item1);
+            Assert.Equal(new[] { "Trips.pdf" }, svc.Get<Dictionary<string, byte[]>>("GetReports/" + JsonArgs + "1/false/false").Keys);
+        }
+
+        [Fact]
+        public void JsonExecutedReportsArePolledAndCollected()
+        {
+            var token = svc.Get<Guid>("GetReportsAsync/" + JsonArgs + "PDF/false/false");
+            var status = svc.Get<ReportStatus>("GetReportsStatus/" + token);
+            for (var i = 0; i < 100 && status == ReportStatus.InProgress; i++)
+            {
+                Thread.Sleep(100);
+                status = svc.Get<ReportStatus>("GetReportsStatus/" + token);
+            }
+            Assert.Equal(ReportStatus.Ready, status);
+            Assert.Equal(new[] { "Trips.pdf" }, svc.Get<Dictionary<string, byte[]>>("GetReportsResult/" + token).Keys);
+            Assert.Null(svc.Get<Dictionary<string, byte[]>>("GetReportsResult/" + token));
+        }
+
+        [Fact]
+        public void CancelledReportsAreDropped()
+        {
+            var token = svc.Call(c => c.ExecuteReports(F.Schema, Titles, Devices, F.Day, F.Day.AddDays(1), false, ReportFormat.PDF, false, false));
+            Assert.Equal(HttpStatusCode.OK, svc.Http("GET", "CancelReports/" + token).Item1);
+            Assert.Equal(ReportStatus.NotFound, svc.Call(c => c.GetReportsStatus(token)));
+            Assert.Null(svc.Call(c => c.GetReportsResult(token)));
+            svc.Call(c => { c.CancelReports(token); return 0; });
         }
     }
 }

@@ -40,6 +40,17 @@ public static class TextUtilities
     }
 
     /// <summary>
+    /// A report format by its name (PDF, Excel2007, ...) or its number; one that names no format
+    /// is refused here, before a report job would fail on it.
+    /// </summary>
+    public static ReportFormat ToReportFormat(string text)
+    {
+        var format = (ReportFormat)Enum.Parse(typeof(ReportFormat), text);
+        if (!Enum.IsDefined(typeof(ReportFormat), format)) throw new ArgumentException("Unknown report format: " + text);
+        return format;
+    }
+
+    /// <summary>
     /// Points written "lat,lng;lat,lng...".
     /// </summary>
     public static RPoint[] ParsePoints(string text)

@@ -289,8 +289,13 @@ namespace AutoGRAPHService
             return dic;
         }
 
+        /// <summary>
+        /// Drops the batch: a job already running finishes and its output is dropped.
+        /// </summary>
         void IAutoGRAPHSvc.CancelReports(Guid id)
         {
+            ReportBatch data;
+            reportsData.TryRemove(id, out data);
         }
 
         /// <summary>

@@ -334,31 +334,42 @@ namespace AutoGRAPHService
 			return tokenDecoder.Issue(u + '\t' + p1 + '\t' + DateTime.Now.Ticks);
 		}
 
+		/// <summary>
+		/// The report calls run through the SOAP contract's code, as the caller of this request, so
+		/// both contracts share one table of executed batches.
+		/// </summary>
+		private IAutoGRAPHSvc Reports
+		{
+			get { return new AutoGRAPHSvc(); }
+		}
+
 		Dictionary<string, byte[]> IAutoGRAPHSvcJSON.GetReports
 			(string age, string rage, string html, string file, string imgs, string ou, string uid, string chla, string dates)
 		{
-			return new Dictionary<string, byte[]>();
+			return Reports.GetReports(age, TextUtilities.SplitList(rage, ','), TextUtilities.ParseGuids(html), TextUtilities.ToDateTime(file),
+				TextUtilities.ToDateTime(imgs), bool.Parse(ou), TextUtilities.ToReportFormat(uid), bool.Parse(chla), bool.Parse(dates));
 		}
 
 		Guid IAutoGRAPHSvcJSON.ExecuteReports
 			(string age, string rage, string html, string file, string imgs, string ou, string uid, string chla, string dates)
 		{
-			return Guid.Empty;
+			return Reports.ExecuteReports(age, TextUtilities.SplitList(rage, ','), TextUtilities.ParseGuids(html), TextUtilities.ToDateTime(file),
+				TextUtilities.ToDateTime(imgs), bool.Parse(ou), TextUtilities.ToReportFormat(uid), bool.Parse(chla), bool.Parse(dates));
 		}
 
 		ReportStatus IAutoGRAPHSvcJSON.GetReportsStatus(string guid)
 		{
-			return ReportStatus.NotFound;
+			return Reports.GetReportsStatus(Guid.Parse(guid));
 		}
 
 		Dictionary<string, byte[]> IAutoGRAPHSvcJSON.GetReportsResult(string guid)
 		{
-			return new Dictionary<string, byte[]>();
+			return Reports.GetReportsResult(Guid.Parse(guid));
 		}
 
 		void IAutoGRAPHSvcJSON.CancelReports(string guid)
 		{
-			
+			Reports.CancelReports(Guid.Parse(guid));
 		}
 
 		RRouteSegment[] IAutoGRAPHSvcJSON.GetRoute(string rt, string ncs)
