@@ -250,7 +250,7 @@ namespace AutoGRAPHService
                 return Guid.Empty;
 
             Guid id = Guid.NewGuid();
-            // The batch stays in the static table until GetReportsResult removes it.
+            // The batch stays in the static table until GetReportsResult or CancelReports removes it.
             bool b1 = reportsData.TryAdd(id, new ReportBatch(events));
             return id;
         }
