@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.ServiceModel;
@@ -32,6 +33,8 @@ namespace Backend.Tests
             var online = svc.Call(c => c.GetOnlineInfo(F.Schema, new[] { F.Truck1, F.Truck2 }), "AG-TOKEN", jsonToken);
             Assert.Equal(new[] { F.Truck1 }, online.Keys);
             Assert.Empty(svc.Call(c => c.GetTrips(F.Schema, new[] { F.Truck2 }, F.Day, F.Day.AddDays(1)), "AG-TOKEN", token));
+            Assert.Equal(new[] { F.Truck1 }, svc.Call(c => c.GetProperties(F.Schema, new[] { F.Truck1, F.Truck2 }), "AG-TOKEN", token).Keys);
+            Assert.Equal(new[] { F.Truck1 }, svc.Get<Dictionary<Guid, object>>("GetProperty/Demo/" + F.Truck1 + "," + F.Truck2 + "/RegNumber", "AG-TOKEN", token).Keys);
         }
 
         [Fact]
@@ -48,6 +51,7 @@ namespace Backend.Tests
             Assert.Contains("Demo", svc.Get<RSchema[]>("EnumSchemas", "user", "demo", "pass", "demo").Select(s => s.Name));
             var fault = Assert.ThrowsAny<FaultException>(() => svc.Call(c => c.EnumSchemas(), "user", "viewer", "pass", "view"));
             Assert.Equal("User dont't have upload rights", fault.Reason.ToString());
+            Assert.Equal("User not found or password mismatch", Assert.ThrowsAny<FaultException>(() => svc.Call(c => c.EnumSchemas(), "user", "demo")).Reason.ToString());
             Assert.Contains("Service authentication disabled", svc.Http("GET", "EnumSchemas").Item2);
         }
     }

@@ -60,6 +60,25 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void WaitDataEndsWhenEveryDeviceChanged()
+        {
+            var files = new[] { "0001", "0002" }.Select(d => Path.Combine(svc.Root, "data", d, "wait2.ain")).ToArray();
+            var writer = Task.Run(() => { foreach (var f in files) { Thread.Sleep(700); File.WriteAllText(f, "2020-01-01T00:00:00Z;55.7;37.5;0;0\n"); } });
+            try
+            {
+                var watch = System.Diagnostics.Stopwatch.StartNew();
+                var changed = svc.Call(c => c.WaitData(F.Schema, new[] { F.Truck1, F.Truck2 }, TimeSpan.FromSeconds(10), TimeSpan.FromSeconds(30)));
+                Assert.Equal(new[] { F.Truck1, F.Truck2 }, changed.OrderBy(g => g != F.Truck1));
+                Assert.True(watch.Elapsed < TimeSpan.FromSeconds(15), watch.Elapsed.ToString());
+            }
+            finally
+            {
+                writer.Wait();
+                foreach (var f in files) File.Delete(f);
+            }
+        }
+
+        [Fact]
         public void WaitDataTimesOutEmpty()
         {
             Assert.Empty(svc.Call(c => c.WaitData(F.Schema, new[] { F.Truck1 }, TimeSpan.FromMilliseconds(300), TimeSpan.FromMilliseconds(100))));
@@ -126,7 +145,8 @@ namespace Backend.Tests
         public void CustomGeofencesGiveTheStatuses()
         {
             var depotAsCircle = new RGeoFence { ID = F.Client, IsPolygon = false, R = 300, Lat = new[] { 55.75 }, Lng = new[] { 37.60 } };
-            var trips = svc.Call(c => c.GetTripsCustom(F.Schema, new[] { F.Truck1 }, F.Day, F.Day.AddDays(1), new[] { depotAsCircle }))[F.Truck1];
+            var all = svc.Call(c => c.GetTripsCustom(F.Schema, new[] { F.Truck1, Guid.NewGuid() }, F.Day, F.Day.AddDays(1), new[] { depotAsCircle }));
+            var trips = all.Single().Value;
             var moving = trips.Trips[1].Stages.Single(s => s.Name == "Moving").Items.Single();
             Assert.Equal("Client", moving.Caption);
             Assert.Equal(F.Client, moving.StatusID);

@@ -29,6 +29,8 @@ namespace Backend.Tests
             Assert.Contains("Truck 1 (A123BC): trips 2, distance 23.942 km, moving 102 min, maximum speed 70 km/h", text);
             Assert.Contains("Truck 2 (B456CD): trips 1", text);
             Assert.StartsWith("Trips: 01.12.2026 00:00:00 - 02.12.2026 00:00:00", text);
+            // more titles than one wait on all handles takes
+            Assert.Equal(new[] { "Trips.pdf" }, svc.Call(c => c.GetReports(F.Schema, Enumerable.Repeat("Trips.cfg", 65).ToArray(), Devices, F.Day, F.Day.AddDays(1), false, ReportFormat.PDF, false, false)).Keys);
         }
 
         [Fact]

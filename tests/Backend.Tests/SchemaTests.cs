@@ -73,7 +73,8 @@ namespace Backend.Tests
         {
             var prms = svc.Call(c => c.EnumParameters(F.Schema, new[] { F.Truck1 }))[F.Truck1];
             Assert.Equal(new[] { "DI", "Charging", "Driver", "Temperature", "Fuel" }, prms.OnlineParams.Select(p => p.Name));
-            Assert.Equal(new[] { "On", "Off" }, prms.OnlineParams[0].Statuses.Select(s => s.Caption));
+            Assert.Equal(new[] { "Off", "On" }, prms.OnlineParams[0].Statuses.Select(s => s.Caption));
+            Assert.Equal(new[] { 0, 1 }, prms.OnlineParams[0].Statuses.Select(s => s.Value));
             Assert.Equal(new[] { "Distance", "Duration", "MaxSpeed" }, prms.FinalParams.Select(p => p.Name));
             Assert.Equal("km", prms.TripsParams[0].Unit);
             Assert.Single(svc.Get<Dictionary<Guid, RParameters>>("EnumParameters/Demo/" + F.Truck2 + "," + Guid.NewGuid()));
@@ -98,6 +99,8 @@ namespace Backend.Tests
                 Assert.Equal("Schema not found: Nope", fault.Detail.Message);
             }
             Assert.Contains("Schema not found: Nope", svc.Http("GET", "EnumDrivers/Nope").Item2);
+            Assert.Contains("Schema not found: Nope", svc.Http("GET", "EnumGeoFences/Nope").Item2);
+            Assert.Contains("Schema not found: Nope", svc.Http("GET", "GetProperties/Nope/" + F.Truck1).Item2);
         }
 
         [Fact]

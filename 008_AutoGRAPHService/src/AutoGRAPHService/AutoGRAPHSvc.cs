@@ -194,9 +194,9 @@ namespace AutoGRAPHService
                 }
             }
 
-            // WaitAll throws on an empty array, so the call is skipped when no title was accepted.
-            // WaitAll also accepts at most 64 handles, which caps accepted titles per call.
-            bool b = !events.Any() || WaitHandle.WaitAll(events.ToArray());
+            // The signals are awaited one by one, so any number of accepted titles is waited for,
+            // and none when no title was accepted.
+            bool b = events.All(e => e.WaitOne());
             // All jobs write into the one shared dictionary, which is copied here once every job
             // has signalled.
             return dic.ToDictionary(a => a.Key, a => a.Value);

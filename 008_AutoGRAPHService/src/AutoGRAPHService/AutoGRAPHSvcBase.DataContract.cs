@@ -207,14 +207,12 @@ namespace AutoGRAPHService
             Unit = i.unit;
             ValueType = i.addValueType;
 
-            // On-statuses take their position in onStatusesInfo as Value, so three entries give 0,
-            // 1 and 2. When onStatusesInfo is null the list is empty.
-            var state = i.onStatusesInfo == null ? new RParameterStatus[] { } : Enumerable.Range(0, i.onStatusesInfo.Length).Select(n => new RParameterStatus(n, i.onStatusesInfo[n].description));
-            // Only the first off-status is used, and it always gets Value 0. With on-statuses
-            // present, two entries then share Value 0.
+            // On-statuses take their position in onStatusesInfo plus one as Value, so three entries
+            // give 1, 2 and 3. When onStatusesInfo is null the list is empty.
+            var state = i.onStatusesInfo == null ? new RParameterStatus[] { } : Enumerable.Range(0, i.onStatusesInfo.Length).Select(n => new RParameterStatus(n + 1, i.onStatusesInfo[n].description));
+            // Only the first off-status is used, and it gets Value 0.
             var off = i.offStatusInfo == null || i.offStatusInfo.Length == 0 ? new RParameterStatus[] { } : new RParameterStatus[] { new RParameterStatus(0, i.offStatusInfo[0].description) };
-            // OrderBy is a stable sort, so of two entries with Value 0 the on-status stays ahead
-            // of the off-status. Example: on 0, 1 plus off 0 gives on 0, off 0, on 1.
+            // Example: on 1, 2 plus off 0 gives off 0, on 1, on 2.
             Statuses = state.Concat(off).OrderBy(n => n.Value).ToArray();
 
         }

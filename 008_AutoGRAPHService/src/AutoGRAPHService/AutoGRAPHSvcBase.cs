@@ -257,7 +257,7 @@ namespace AutoGRAPHService {
             if( settings.UID == UID ) {
               if( !loadSchema( _name, path, settings ) ) {
                 SettingsCache.TryRemove( name.ToLower(), out settings );
-                return null;
+                throw new InvalidOperationException( "Schema not found: " + _name );
               }
             } else {
               log.Debug( "{0}\t{1}", "AUTOGRAPH SHELL:\tSCHEMA SERVICE_WAIT", _name );
@@ -282,7 +282,7 @@ namespace AutoGRAPHService {
             if( fn2 > settings.LWSchemaFile || fn3 > settings.LWDevicesFile || fn4 > settings.LWGeoFencesFile ) {
               var settings1 = new GlobalSettings( shellFolder, shellFolder ) { storage = storage };
               if( !loadSchema( _name, path, settings1 ) ) {
-                return null;
+                throw new InvalidOperationException( "Schema not found: " + _name );
               }
               SettingsCache.AddOrUpdate( name.ToLower(), settings1, ( a, b ) => settings1 );
               return settings1;
@@ -405,7 +405,7 @@ namespace AutoGRAPHService {
         var _s1 = msgProp.Headers[ "user" ];
         if( !string.IsNullOrEmpty( _s1 ) ) {
           var login = UserValidator.Validate( Uri.UnescapeDataString( msgProp.Headers[ "user" ] ),
-            StringHelpers.hashSwapBytes( StringHelpers.hashPass( Uri.UnescapeDataString( msgProp.Headers[ "pass" ] ) ) ) );
+            StringHelpers.hashSwapBytes( StringHelpers.hashPass( Uri.UnescapeDataString( msgProp.Headers[ "pass" ] ?? "" ) ) ) );
           if( login == null || !login.PassValid || !login.CanLogin() ) {
             throw new FaultException<UnauthorizedAccessException>( new UnauthorizedAccessException(),
               new FaultReason( MSG_USER_NOT_FOUND ) );
@@ -584,14 +584,15 @@ namespace AutoGRAPHService {
     protected Dictionary<Guid, RProperties> getProperties( string schemaName, Guid[] deviceIDs ) {
       var settings = this[schemaName];
       var iac = settings.currentDeviceSelector.ShellProvider;
-      var devices = this.enumDevices( schemaName ).Items.ToDictionary( a => a.ID );
+      var devices = this.enumDevices( schemaName ).Items.Where( a => a.Allowed ).ToDictionary( a => a.ID );
       return deviceIDs.Where( a => devices.ContainsKey( a ) ).ToDictionary( a => a, a => new RProperties( a, devices[ a ].Name, filterProps( iac, a ) ) );
     }
 
     protected Dictionary<Guid, object> getProperty( string schemaName, Guid[] deviceIDs, string propertyName ) {
       var settings = this[schemaName];
       var iac = settings.currentDeviceSelector.ShellProvider;
-      return deviceIDs.ToDictionary( a => a, a => getPropertyValue( iac, a, propertyName ) );
+      var devices = this.enumDevices( schemaName ).Items.Where( a => a.Allowed ).ToDictionary( a => a.ID );
+      return deviceIDs.Where( a => devices.ContainsKey( a ) ).ToDictionary( a => a, a => getPropertyValue( iac, a, propertyName ) );
     }
 
     private object getPropertyValue( IAutoGRAPHShell shellProvider, Guid elementId, string propertyName ) {
@@ -607,12 +608,13 @@ namespace AutoGRAPHService {
       var t = o as ReportJob;
       try {
         var ext = formatToExtension[ t.reportFormat ];
-        var report = FastReport.Report.FromFile( t.outputFolder );
-        var objs = report.AllObjects;
-        if( objs.OfType<FastReport.Dialog.DialogPage>().Any() ) return;
-        var newName = Path.ChangeExtension( t.reportTitle, ext );
-        var b = makeReport( t.settings, t.reportTitle, t.fromDate, t.toDate, t.deviceIds, report, t.useCache, t.reportFormat );
-        t.renderedBytes.TryAdd( newName, b );
+        using( var report = FastReport.Report.FromFile( t.outputFolder ) ) {
+          var objs = report.AllObjects;
+          if( objs.OfType<FastReport.Dialog.DialogPage>().Any() ) return;
+          var newName = Path.ChangeExtension( t.reportTitle, ext );
+          var b = makeReport( t.settings, t.reportTitle, t.fromDate, t.toDate, t.deviceIds, report, t.useCache, t.reportFormat );
+          t.renderedBytes.TryAdd( newName, b );
+        }
       } finally {
         t.doneSignal.Set();
       }
@@ -700,7 +702,7 @@ namespace AutoGRAPHService {
           new SourceInfo() { dataBaseGuid = settings.currentDeviceDatabase.GUID, sourceType = SourceType.INTERNET }, timeSpan,
           addMovingPointsImplementTimeSpan:true, handlerContainsAllDataArrays:null, getTimeSpanDelegate:null,
           imagesSizeDeviceIcons:ImagesSize.SIZE_12, imagesSizeFenceIcons:ImagesSize.SIZE_12 ); // fill dataArrays
-        var tracks = dataArrays.tripsInfo.Select( a => new RTrackInfo(
+        var tracks = ( dataArrays.tripsInfo ?? new SharedTripInfo[ 0 ] ).Select( a => new RTrackInfo(
           dataArrays.TrackPoints( a ) ) ).ToArray();
         results.TryAdd( id, tracks );
       } );
@@ -807,7 +809,7 @@ namespace AutoGRAPHService {
       var settings = this[schemaName];
       var timeSpan = new ReportTimeSpan( SD, ED );
       var devices = this.enumDevices( schemaName ).Items.Where( a => a.Allowed ).ToDictionary( a => a.ID );
-      var results = deviceIDs.AsParallel().WithDegreeOfParallelism( 2 ).WithExecutionMode( ParallelExecutionMode.ForceParallelism )
+      var results = deviceIDs.Where( id => devices.ContainsKey( id ) ).AsParallel().WithDegreeOfParallelism( 2 ).WithExecutionMode( ParallelExecutionMode.ForceParallelism )
         .ToDictionary( id => id, id => getDataArrays1( settings, timeSpan, id, devices[ id ].Name, geofences ) );
       return results;
     }
@@ -840,12 +842,14 @@ namespace AutoGRAPHService {
         if( !wh.WaitOne( timeout ) ) return new Guid[ 0 ];
         // если не все журналы обработали в течении timeout, ждем до следующего waitAfterFirstChange
         if( dr.pendingNames.Count() < dr.guidsByName.Count() ) {
-          var a0 = new CountdownEvent( dr.guidsByName.Count() - dr.pendingNames.Count() );
+          CountdownEvent a0;
+          lock( dr ) a0 = dr.countdown = new CountdownEvent( dr.guidsByName.Count() - dr.pendingNames.Count() );
           var a1 = a0.Wait( waitAfterFirstChange );
         }
       } finally {
         fsw1.EnableRaisingEvents = false;
         var b2 = dicFSW.TryRemove( fsw1, out dr );
+        fsw1.Dispose();
       }
       return dr.pendingNames.Select( a => a.Key ).ToArray();
     }
@@ -858,9 +862,12 @@ namespace AutoGRAPHService {
       var key = e.Name.Substring( 0, k0 );
       Guid did;
       if( !ds.guidsByName.TryGetValue( key, out did ) ) return;
-      ds.pendingNames.AddOrUpdate( did, r => e.Name, ( r, v ) => e.Name );
+      lock( ds ) {
+        // the countdown counts the devices not yet changed when it was made: each signals it once
+        if( !ds.pendingNames.TryAdd( did, e.Name ) ) ds.pendingNames[ did ] = e.Name;
+        else if( ds.countdown != null ) { var res = ds.countdown.Signal(); }
+      }
       ds.stopEvent.Set();
-      if( ds.countdown != null ) { var res = ds.countdown.Signal(); }
       Thread.Sleep( 0 );
     }
     #endregion
