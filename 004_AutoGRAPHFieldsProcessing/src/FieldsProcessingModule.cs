@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using AGInterfaces;
 
@@ -154,8 +155,8 @@ namespace AutoGRAPHFieldsProcessing
                     units.Add(new Unit
                     {
                         Name = sensors[0],
-                        Width = Double.Parse(sensors[1]),
-                        Offset = Double.Parse(sensors[2]),
+                        Width = Double.Parse(sensors[1], CultureInfo.InvariantCulture),
+                        Offset = Double.Parse(sensors[2], CultureInfo.InvariantCulture),
                         Sensor = sensors[3]
                     });
                 }

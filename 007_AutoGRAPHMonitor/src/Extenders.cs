@@ -98,12 +98,9 @@ namespace AutoGRAPHMonitor
 			}
             else
             {
-                // The decrement also changes the number printed by the fallback below, so a value
-                // of 5 with no matching status is shown as 4.
-                value--;
-                if (prmInfo.onStatusesInfo != null && prmInfo.onStatusesInfo.Length > 0 && value < prmInfo.onStatusesInfo.Length)
+                if (prmInfo.onStatusesInfo != null && prmInfo.onStatusesInfo.Length > 0 && value - 1 < prmInfo.onStatusesInfo.Length)
                 {
-                    var x = prmInfo.onStatusesInfo[value];
+                    var x = prmInfo.onStatusesInfo[value - 1];
                     return new GetValueResult(x.description, StatusesDefinedType.DevUserValue, x.imageName, (x.smallImages != null && x.smallImages.Length > 0) ? x.smallImages[0] : null);
                 }
             }

@@ -15,12 +15,12 @@ namespace AutoGRAPHMonitor
     {
         internal Guid DeviceGroupID;
 
-        [NonSerialized]
+        [NonSerialized, XmlIgnore]
         public Image DeviceImage;
 
-        [NonSerialized]
+        [NonSerialized, XmlIgnore]
         public Image ValuePrevImage;
-        [NonSerialized]
+        [NonSerialized, XmlIgnore]
         public Image ValueImage;
 
         internal Dictionary<String, DevPrmInfo> allParms;

@@ -319,7 +319,7 @@ namespace AutoGRAPHMonitor
             (c, p, pv, pv2, se) => ((byte) c > (byte) pv && !((byte) pv < (byte) p));
 
         private static readonly ComparerDelegate cm_bool =
-            (c, p, pv, pv2, se) => ((bool) c && !(bool) pv && ((bool) pv && !(bool) p));
+            (c, p, pv, pv2, se) => ((bool) c && !(bool) pv && !(!(bool) pv && (bool) p));
 
         private static readonly ComparerDelegate cm_short =
             (c, p, pv, pv2, se) => (short) c > (short) pv && !((short) pv < (short) p);
@@ -382,7 +382,7 @@ namespace AutoGRAPHMonitor
             (c, p, pv, pv2, se) => ((byte) c < (byte) pv && !((byte) pv > (byte) p));
 
         private static readonly ComparerDelegate cl_bool =
-            (c, p, pv, pv2, se) => (!(bool) c && (bool) pv && (!(bool) pv && (bool) p));
+            (c, p, pv, pv2, se) => (!(bool) c && (bool) pv && !((bool) pv && !(bool) p));
 
         private static readonly ComparerDelegate cl_short =
             (c, p, pv, pv2, se) => ((short) c < (short) pv && !((short) pv > (short) p));

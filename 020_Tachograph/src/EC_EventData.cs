@@ -22,13 +22,13 @@ namespace Tachograph
         }
 
         /// <summary>
-        /// The hash combines the start and end times, and falls back to other fields when either
-        /// time is null.
+        /// The hash combines the start and end times, a null time counting as 0, so that events
+        /// equal by both times hash alike.
         /// </summary>
         int IEqualityComparer<TA_EventData>.GetHashCode(TA_EventData obj)
         {
-            return ((obj.SD != null) ? obj.SD.Value.GetHashCode() : (int)obj.EventType) ^
-                    ((obj.ED != null) ? obj.ED.Value.GetHashCode() : (obj.Vehicle ?? new TA_Vehicle()).GetHashCode());
+            return ((obj.SD != null) ? obj.SD.Value.GetHashCode() : 0) ^
+                    ((obj.ED != null) ? obj.ED.Value.GetHashCode() : 0);
         }
 
         #endregion

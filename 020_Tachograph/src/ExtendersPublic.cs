@@ -51,9 +51,10 @@ namespace Tachograph
 						Driver = (int)changeinfo.Driver,
 						Slot = (int)changeinfo.Slot,
 					};
-					// The next change and the next place are both chosen by time of day only.
+					// The next change is chosen by time of day within the day's record, the next place
+					// by its full time.
 					var changeinfoNext = changesByDay.FirstOrDefault(v => v.DT.Value.TimeOfDay > itemReal.DT.TimeOfDay);
-					var placeNext = arrPlace.FirstOrDefault(v => v.DT.Value.TimeOfDay > itemReal.DT.TimeOfDay);
+					var placeNext = arrPlace.FirstOrDefault(v => v.DT.Value > itemReal.DT);
 					if (changeinfoNext != null)
 					{
 						// A duration ends at the next change or the next place record, whichever

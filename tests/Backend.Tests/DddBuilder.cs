@@ -51,7 +51,7 @@ namespace Backend.Tests
         /// A card with two vehicles, two events, two places, and two days of activity whose second
         /// record wraps round the end of the cyclic buffer.
         /// </summary>
-        public static byte[] Card()
+        public static byte[] Card(DateTime? firstPlace = null)
         {
             var h = new Func<double, TimeSpan>(TimeSpan.FromHours);
             var day1 = DailyRecord(Day.AddDays(-1), 0, Change(0, 0, 0, h(0)), Change(0, 0, 3, h(8)), Change(0, 0, 2, h(12)));
@@ -68,7 +68,7 @@ namespace Backend.Tests
                     new byte[] { 0x03 }, Time(Day.AddHours(14)), Time(Day.AddHours(14.5)), Vehicle("B456CD"), new byte[24]),
                 Block(0x0505, 0, Int(1, 2), Int(1000, 3), Int(1100, 3), Time(Day.AddHours(8)), Time(Day.AddHours(12)), Vehicle("A123BC"), Int(1, 2),
                     Int(5000, 3), Int(5050, 3), Time(Day.AddHours(13)), Time(Day.AddHours(17)), Vehicle("B456CD"), Int(2, 2)),
-                Block(0x0506, 0, new byte[] { 1 }, Time(Day.AddHours(7).AddMinutes(55)), new byte[] { 0, 0x2B, 0 }, Int(1000, 3),
+                Block(0x0506, 0, new byte[] { 1 }, Time(firstPlace ?? Day.AddHours(7).AddMinutes(55)), new byte[] { 0, 0x2B, 0 }, Int(1000, 3),
                     Time(Day.AddHours(17).AddMinutes(10)), new byte[] { 1, 0x2B, 0 }, Int(5050, 3)),
                 Block(0x0504, 0, Int(20, 2), Int(38, 2), buffer),
                 Block(0x050E, 0, Time(Day.AddHours(18))),

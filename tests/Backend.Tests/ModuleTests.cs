@@ -32,6 +32,8 @@ namespace Backend.Tests
             Assert.Equal(new[] { 2 }, Switches(RuleType.LessThan, 10.0, new[] { 12.0, 10.0, 8.0, 5.0 }).Select(s => s.Index));
             Assert.Equal(new[] { 1, 4 }, Switches(RuleType.Equal, "b", new[] { "a", "B", "b", "c", "b" }).Select(s => s.Index));
             Assert.Equal(new[] { 2 }, Switches(RuleType.NotEqual, 3L, new[] { 3L, 3L, 4L, 5L }).Select(s => s.Index));
+            Assert.Equal(new[] { 1, 3 }, Switches(RuleType.MoreThan, false, new[] { false, true, false, true }).Select(s => s.Index));
+            Assert.Equal(new[] { 1, 3 }, Switches(RuleType.LessThan, true, new[] { true, false, true, false }).Select(s => s.Index));
             // no comparer for strings under MoreThan
             Assert.Empty(Switches(RuleType.MoreThan, "b", new[] { "a", "c" }));
             Assert.Empty(Switches(RuleType.MoreThan, 1, new int[0]));
@@ -83,6 +85,9 @@ namespace Backend.Tests
             Assert.Equal("key", ignition.getValue(1, container).ImageName);
             Assert.Equal("Off", ignition.getValue(false, container).Caption);
             Assert.Equal("NULL", ignition.getValue(null, container).Caption);
+            var gear = new DevPrmInfo { returnType = ReturnType.Int, onStatusesInfo = ignition.onStatusesInfo };
+            Assert.Equal("On", gear.getValue(1, container).Caption);
+            Assert.Equal("5", gear.getValue(5, container).Caption);
 
             var speed = new DevPrmInfo { returnType = ReturnType.Double, format = "0.0", unit = "km/h" };
             Assert.Equal("12.3 km/h", speed.getValue(12.34, container).Caption);
@@ -122,7 +127,8 @@ namespace Backend.Tests
         [Fact]
         public void FieldsProcessingImportsGroupUnits()
         {
-            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            // a culture whose decimal separator is a comma
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
             IAutoGRAPHModule module = new AutoGRAPHFieldsProcessing.FieldsProcessingModule();
             object grpCom = null, grpInd = null, elmCom = null, elmInd = null;
             var dict = new Dictionary<string, string> { { "unit1", "Disc;6.5;0.2;S1" }, { "name", "x" } };
@@ -136,6 +142,7 @@ namespace Backend.Tests
             Assert.Equal("S1", unit.Sensor);
             Assert.Throws<IndexOutOfRangeException>(() => module.ImportSettings(ElementType.Group, "ini",
                 new Dictionary<string, string> { { "unit2", "Disc;6.5" } }, null, null, ref grpCom, ref grpInd, ref elmCom, ref elmInd, 1));
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
         }
 
         [Fact]

@@ -15,6 +15,7 @@ namespace Backend.Tests
             var ddd = new DDDFile(DddBuilder.Card(), TimeZoneInfo.Utc, "card.ddd");
             Assert.Equal(DDDValidation.OK, ddd.IsValid);
             Assert.Equal(0x01020304, ddd.SerialNumber.SerialNumber);
+            Assert.Equal(new[] { 12, 26 }, new[] { ddd.SerialNumber.Month, ddd.SerialNumber.Year });
             Assert.Equal(84, ddd.AppIdentification.VehicleRecordsCount);
             Assert.Equal(112, ddd.AppIdentification.PlaceRecordsCount);
             Assert.Equal(Day.AddHours(18), ddd.CardDownloads.LastCardDownload);
@@ -26,6 +27,8 @@ namespace Backend.Tests
             Assert.Equal("A123BC", evt[0].Vehicle.Number);
             Assert.Equal(TA_Nation.Russia, evt[1].Vehicle.Nation);
             Assert.Null(evt[2].SD);
+            // the same events read twice make one set, the one without times too
+            Assert.Equal(3, evt.Concat(new DDDFile(DddBuilder.Card(), TimeZoneInfo.Utc, "copy.ddd").EventsData.Items).Distinct(new EC_EventData()).Count());
 
             var used = ddd.CardVehicleUsed.Items;
             Assert.Equal(new[] { 1000, 5000 }, used.Select(v => v.OdometerBegin));
@@ -84,6 +87,10 @@ namespace Backend.Tests
             Assert.Equal((int)TA_CardActivitySlot.Codriver, items[2].Slot);
             // the first day's last change runs to the day's end, as the next place is a day later
             Assert.Equal(new TimeSpan(11, 59, 59), days[0].Items[2].Duration);
+            // a place of the evening before ends that day's last change only
+            var early = new DDDFile(DddBuilder.Card(Day.AddHours(-4)), TimeZoneInfo.Utc, "early.ddd").CalculateActivities();
+            Assert.Equal(TimeSpan.FromHours(8), early[0].Items[2].Duration);
+            Assert.Equal(TimeSpan.FromMinutes(10), early[1].Items[4].Duration);
 
             var vehicles = ddd.CardVehicleUsed.Items;
             Assert.Equal("B456CD", vehicles.VehicleAt(Day.AddHours(14)).Vehicle.Number);
