@@ -20,50 +20,52 @@ namespace AddressBaseData
             FilePath = fnbase;
             int len = 101;
             byte[] buf = new byte[len];
-            FileStream fs = new FileStream(fnbase, FileMode.Open, FileAccess.Read, FileShare.Read);
-            int readlen = fs.Read(buf, 0, buf.Length);
-            FormatVersion = buf[0];
-            int numberrecords = BitConverter.ToInt32(buf, 1);
-            int startindexoffsetaddresperevent = BitConverter.ToInt32(buf, 9);
-
-            int startindexrawdata = BitConverter.ToInt32(buf, 13);
-            int startindexoffaddresses = BitConverter.ToInt32(buf, 17);
-            int lenoffaddresses = BitConverter.ToInt32(buf, 21);
-            StreetDataOffset = BitConverter.ToInt32(buf, 33);
-            RecordOffset = BitConverter.ToInt32(buf, 37);
-            AddressDataOffset = BitConverter.ToInt32(buf, 41);
-            AddressDataLength = BitConverter.ToInt32(buf, 45);
-            ExtraCount = BitConverter.ToInt32(buf, 49);
-            int startindexquadtree = BitConverter.ToInt32(buf, 53);
-            MaxNameLength = BitConverter.ToInt32(buf, 57);
-            if (lenoffaddresses > 0)
+            using (FileStream fs = new FileStream(fnbase, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
-                if (startindexoffaddresses < 0 || lenoffaddresses > fs.Length - startindexoffaddresses)
-                {
-                    fs.Close();
-                    throw new InvalidDataException();
-                }
-                byte[] bufoffsetaddress = new byte[lenoffaddresses];
-                fs.Position = startindexoffaddresses;
-                fs.Read(bufoffsetaddress, 0, bufoffsetaddress.Length);
-                StreetOffsets = new int[lenoffaddresses >> 2];
-                for (int i = 0, pos = 0; i < StreetOffsets.Length; i++)
-                {
-                    StreetOffsets[i] = BitConverter.ToInt32(bufoffsetaddress, pos);
-                    pos += 4;
-                }
-                fs.Read(bufoffsetaddress, 0, bufoffsetaddress.Length);
-                HouseOffsets = new int[StreetOffsets.Length];
-                for (int i = 0, pos = 0; i < HouseOffsets.Length; i++)
-                {
-                    HouseOffsets[i] = BitConverter.ToInt32(bufoffsetaddress, pos);
-                    pos += 4;
-                }
-                bufoffsetaddress = null;
-            }
-            Index = new TreeLoader(fs, startindexquadtree, numberrecords, startindexoffsetaddresperevent, startindexrawdata, AddressDataOffset);
+                int readlen = fs.Read(buf, 0, buf.Length);
+                FormatVersion = buf[0];
+                int numberrecords = BitConverter.ToInt32(buf, 1);
+                int startindexoffsetaddresperevent = BitConverter.ToInt32(buf, 9);
 
-            fs.Close();
+                int startindexrawdata = BitConverter.ToInt32(buf, 13);
+                int startindexoffaddresses = BitConverter.ToInt32(buf, 17);
+                int lenoffaddresses = BitConverter.ToInt32(buf, 21);
+                StreetDataOffset = BitConverter.ToInt32(buf, 33);
+                RecordOffset = BitConverter.ToInt32(buf, 37);
+                AddressDataOffset = BitConverter.ToInt32(buf, 41);
+                AddressDataLength = BitConverter.ToInt32(buf, 45);
+                ExtraCount = BitConverter.ToInt32(buf, 49);
+                int startindexquadtree = BitConverter.ToInt32(buf, 53);
+                MaxNameLength = BitConverter.ToInt32(buf, 57);
+                if (lenoffaddresses > 0)
+                {
+                    if (startindexoffaddresses < 0 || lenoffaddresses > fs.Length - startindexoffaddresses)
+                    {
+                        fs.Close();
+                        throw new InvalidDataException();
+                    }
+                    byte[] bufoffsetaddress = new byte[lenoffaddresses];
+                    fs.Position = startindexoffaddresses;
+                    fs.Read(bufoffsetaddress, 0, bufoffsetaddress.Length);
+                    StreetOffsets = new int[lenoffaddresses >> 2];
+                    for (int i = 0, pos = 0; i < StreetOffsets.Length; i++)
+                    {
+                        StreetOffsets[i] = BitConverter.ToInt32(bufoffsetaddress, pos);
+                        pos += 4;
+                    }
+                    fs.Read(bufoffsetaddress, 0, bufoffsetaddress.Length);
+                    HouseOffsets = new int[StreetOffsets.Length];
+                    for (int i = 0, pos = 0; i < HouseOffsets.Length; i++)
+                    {
+                        HouseOffsets[i] = BitConverter.ToInt32(bufoffsetaddress, pos);
+                        pos += 4;
+                    }
+                    bufoffsetaddress = null;
+                }
+                Index = new TreeLoader(fs, startindexquadtree, numberrecords, startindexoffsetaddresperevent, startindexrawdata, AddressDataOffset);
+
+                fs.Close();
+            }
 
         }
 

@@ -76,71 +76,72 @@ namespace AddressBaseImpl
 			byte[] bBuffer = new byte[sizeReadBuffer];
 			// The file is opened read-only with FileShare.Read so other readers, including later
 			// searches on this same object, can open it at the same time.
-			System.IO.FileStream fs = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, FileShare.Read);
-			fs.Read(bBuffer, 0, bBuffer.Length);
-
-			FormatVersion = bBuffer[0]; //версия структуры
-			// Offsets 5..8 and 25..32 of the header are skipped and never read.
-			int posCities = System.BitConverter.ToInt32(bBuffer, 1); //смещение к записям городов
-			int indCities = System.BitConverter.ToInt32(bBuffer, 9); //смещение к таблице индекса городов
-			int offTabSreet = System.BitConverter.ToInt32(bBuffer, 13); //смещение к указателям на записи улиц
-			int indTabStreet = System.BitConverter.ToInt32(bBuffer, 17); //смещение к таблице указателей улиц
-			int sizeTablceStreet = System.BitConverter.ToInt32(bBuffer, 21); //размер таблицы улиц
-			DataOffset = System.BitConverter.ToInt32(bBuffer, 33); //смещение к записям городов/районов
-			IndexOffset = System.BitConverter.ToInt32(bBuffer, 37); //смещение индекса
-			RecordsOffset = System.BitConverter.ToInt32(bBuffer, 41); //смещение к записям улиц
-			RecordCount = System.BitConverter.ToInt32(bBuffer, 45); //общее количество записей
-
-			SecondaryCount = System.BitConverter.ToInt32(bBuffer, 49);
-			int numberBuildingsFormTablesStreet = System.BitConverter.ToInt32(bBuffer, 53);
-			RecordSize = System.BitConverter.ToInt32(bBuffer, 57); //максимальная длина записи
-
-			// A zero or negative size means the file carries no offset/size tables; ItemOffsets
-			// and ItemSizes then stay null, and the name search falls back to the single-locality
-			// path.
-			if (sizeTablceStreet > 0) //если таблицы смещений улиц в файле присутствуют
+			using (System.IO.FileStream fs = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, FileShare.Read))
 			{
-				// Guards the allocation below against a corrupt size larger than the whole file;
-				// the stream is closed before throwing because nothing else would close it.
-				if (sizeTablceStreet > fs.Length)
-				{
-					fs.Close();
-					throw new InvalidDataException();
-				}
-				// The offset table and the size table are stored back to back, each
-				// sizeTablceStreet bytes long, so one buffer is reused: the second Read continues
-				// from where the first stopped.
-				byte[] b = new byte[sizeTablceStreet];
-				fs.Position = indTabStreet;
-				int i = fs.Read(b, 0, b.Length);
-				// Each entry is a four-byte int, so the entry count is the byte size divided by 4;
-				// for example 40 bytes give 10 offsets and 10 sizes.
-				ItemOffsets = new int[sizeTablceStreet >> 2];
-				int iec = 0;
-				int ich = 0;
-				while (iec < ItemOffsets.Length)
-				{
-					ItemOffsets[iec] = System.BitConverter.ToInt32(b, ich);
-					iec++;
-					ich += 4;
-				}
-				i = fs.Read(b, 0, b.Length);
-				ItemSizes = new int[ItemOffsets.Length];
-				int ied = 0;
-				int ice = 0;
-				while (ied < ItemSizes.Length)
-				{
-					ItemSizes[ied] = System.BitConverter.ToInt32(b, ice);
-					ied++;
-					ice += 4;
-				}
-				b = null;
-			}
+				fs.Read(bBuffer, 0, bBuffer.Length);
 
-			// The index reads its own tables from the still-open stream, so the stream must be
-			// closed only after this call.
-			Index = new AddressIndex(fs, numberBuildingsFormTablesStreet, posCities, indCities, offTabSreet, RecordsOffset);
-			fs.Close();
+				FormatVersion = bBuffer[0]; //версия структуры
+				// Offsets 5..8 and 25..32 of the header are skipped and never read.
+				int posCities = System.BitConverter.ToInt32(bBuffer, 1); //смещение к записям городов
+				int indCities = System.BitConverter.ToInt32(bBuffer, 9); //смещение к таблице индекса городов
+				int offTabSreet = System.BitConverter.ToInt32(bBuffer, 13); //смещение к указателям на записи улиц
+				int indTabStreet = System.BitConverter.ToInt32(bBuffer, 17); //смещение к таблице указателей улиц
+				int sizeTablceStreet = System.BitConverter.ToInt32(bBuffer, 21); //размер таблицы улиц
+				DataOffset = System.BitConverter.ToInt32(bBuffer, 33); //смещение к записям городов/районов
+				IndexOffset = System.BitConverter.ToInt32(bBuffer, 37); //смещение индекса
+				RecordsOffset = System.BitConverter.ToInt32(bBuffer, 41); //смещение к записям улиц
+				RecordCount = System.BitConverter.ToInt32(bBuffer, 45); //общее количество записей
+
+				SecondaryCount = System.BitConverter.ToInt32(bBuffer, 49);
+				int numberBuildingsFormTablesStreet = System.BitConverter.ToInt32(bBuffer, 53);
+				RecordSize = System.BitConverter.ToInt32(bBuffer, 57); //максимальная длина записи
+
+				// A zero or negative size means the file carries no offset/size tables; ItemOffsets
+				// and ItemSizes then stay null, and the name search falls back to the single-locality
+				// path.
+				if (sizeTablceStreet > 0) //если таблицы смещений улиц в файле присутствуют
+				{
+					// Guards the allocation below against a corrupt size larger than the whole file.
+					if (sizeTablceStreet > fs.Length)
+					{
+						fs.Close();
+						throw new InvalidDataException();
+					}
+					// The offset table and the size table are stored back to back, each
+					// sizeTablceStreet bytes long, so one buffer is reused: the second Read continues
+					// from where the first stopped.
+					byte[] b = new byte[sizeTablceStreet];
+					fs.Position = indTabStreet;
+					int i = fs.Read(b, 0, b.Length);
+					// Each entry is a four-byte int, so the entry count is the byte size divided by 4;
+					// for example 40 bytes give 10 offsets and 10 sizes.
+					ItemOffsets = new int[sizeTablceStreet >> 2];
+					int iec = 0;
+					int ich = 0;
+					while (iec < ItemOffsets.Length)
+					{
+						ItemOffsets[iec] = System.BitConverter.ToInt32(b, ich);
+						iec++;
+						ich += 4;
+					}
+					i = fs.Read(b, 0, b.Length);
+					ItemSizes = new int[ItemOffsets.Length];
+					int ied = 0;
+					int ice = 0;
+					while (ied < ItemSizes.Length)
+					{
+						ItemSizes[ied] = System.BitConverter.ToInt32(b, ice);
+						ied++;
+						ice += 4;
+					}
+					b = null;
+				}
+
+				// The index reads its own tables from the still-open stream, so the stream must be
+				// closed only after this call.
+				Index = new AddressIndex(fs, numberBuildingsFormTablesStreet, posCities, indCities, offTabSreet, RecordsOffset);
+				fs.Close();
+			}
 		}
 
 

@@ -23,14 +23,11 @@ namespace AddressBaseZalteza2
 		/// <param name="path">Полный путь к загружаемому файлу, включая расширение</param>
 		public static IAddressBase LoadCSVFile(String path)
 		{
-			// The file is opened with the default share mode and read as Windows-1251 text.
-			System.IO.FileStream fileStream = new System.IO.FileStream(path, System.IO.FileMode.Open);
-			System.IO.StreamReader streamReader = new System.IO.StreamReader(fileStream, System.Text.Encoding.GetEncoding(1251));
-            LoadResult result = _LoadCSVFile(streamReader, System.IO.Path.GetFileName(path));
-			streamReader.Close();
-			streamReader = null;
-			fileStream.Close();
-			fileStream = null;
+			// The file is opened for reading with the default share mode and read as Windows-1251 text.
+			LoadResult result;
+			using (System.IO.FileStream fileStream = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+			using (System.IO.StreamReader streamReader = new System.IO.StreamReader(fileStream, System.Text.Encoding.GetEncoding(1251)))
+				result = _LoadCSVFile(streamReader, System.IO.Path.GetFileNameWithoutExtension(path));
 			// A null result means parsing threw inside _LoadCSVFile; the method then returns null
 			// instead of a base.
 			if (result != null)
@@ -50,8 +47,8 @@ namespace AddressBaseZalteza2
 		/// <param name="path">Путь к каталогу с загружаемыми файлами, включая последний "\"</param>
 		public static IAddressBase LoadCSVDir(String path)
 		{
-            // _LoadCSVDir swallows errors, so on a failure the searcher is built from whatever was
-            // loaded, possibly nothing, and never null.
+            // _LoadCSVDir passes its errors on to the caller, so the searcher is never built from a
+            // part of the folder, and never null.
             LoadResult result = _LoadCSVDir(path);
             AddressBaseImpl.AddressSearcher searcher = new AddressBaseImpl.AddressSearcher(result.MaxLength);
 			searcher.Cities = result.Localities;
@@ -76,11 +73,8 @@ namespace AddressBaseZalteza2
             System.GC.Collect();
             // The output goes into the same folder under a fixed name, so pathDir must end with a
             // separator; FileMode.Create overwrites an existing file.
-            System.IO.FileStream fp = new System.IO.FileStream((pathDir + AddressBaseImpl.EmbeddedResources.GetString(89)), System.IO.FileMode.Create);
-            searcher.Save(fp);
-			fp.Close();
-			fp.Dispose();
-			fp = null;
+            using (System.IO.FileStream fp = new System.IO.FileStream((pathDir + AddressBaseImpl.EmbeddedResources.GetString(89)), System.IO.FileMode.Create))
+                searcher.Save(fp);
 		}
 
 		/// <summary>
@@ -108,25 +102,19 @@ namespace AddressBaseZalteza2
                         System.IO.FileInfo fi = fileInfos[i];
                         String _fn = fi.Name; //загружаемый файл без полного пути, включая расширение
                         _fn = System.IO.Path.GetFileNameWithoutExtension(_fn);
-                        // The file name must hold an underscore: the part before it is the code,
-                        // the part after is the name. Without one, IndexOf gives -1, Substring
-                        // throws, and the catch below ends the whole load, keeping only the files
-                        // done so far.
+                        // The part of the file name before the underscore is the code, the part
+                        // after it is the name; a name without one serves as both.
                         int _i = _fn.IndexOf('_');
-                        String cn = _fn.Substring(0, _i);
+                        String cn = _i < 0 ? _fn : _fn.Substring(0, _i);
                         if (maxLen < cn.Length) maxLen = cn.Length;
                         _i++;
                         String ct = _fn.Substring(_i, _fn.Length - _i).Replace(AddressBaseImpl.EmbeddedResources.GetString(111), AddressBaseImpl.EmbeddedResources.GetString(114));
                         if (maxLen < ct.Length) maxLen = ct.Length;
-                        System.IO.FileStream fileStream = new System.IO.FileStream(fi.FullName, System.IO.FileMode.Open);
-                        System.IO.StreamReader streamReader = new System.IO.StreamReader(fileStream, System.Text.Encoding.GetEncoding(1251));
                         // list.Count is passed as the group index, so every point in this file
                         // refers to the locality that is about to be added at that position.
-                        lt = _LoadCSVFile(streamReader, bounds, list.Count, ref maxLen); //загрузка и заполнение таблиц
-                        streamReader.Close();
-                        streamReader = null;
-                        fileStream.Close();
-                        fileStream = null;
+                        using (System.IO.FileStream fileStream = new System.IO.FileStream(fi.FullName, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                        using (System.IO.StreamReader streamReader = new System.IO.StreamReader(fileStream, System.Text.Encoding.GetEncoding(1251)))
+                            lt = _LoadCSVFile(streamReader, bounds, list.Count, ref maxLen); //загрузка и заполнение таблиц
 
                         // Files with no usable lines add no locality, so the group index stays
                         // consistent with the list.
@@ -154,7 +142,7 @@ namespace AddressBaseZalteza2
                     index = new AddressBaseImpl.AddressIndex(lts, bounds);
                 }
             }
-            catch { }
+            catch { throw; }
 
             return new LoadResult(list, index, maxLen);
         }
@@ -177,8 +165,7 @@ namespace AddressBaseZalteza2
                 String _line = line;
 
                 // Each line is street;name;longitude;latitude. A line with fewer than four fields
-                // throws on the array access, and that aborts the whole file through the caller's
-                // catch.
+                // is skipped.
                 String[] ar = _line.Split(new char[] { ';' });
                 String ad = ar[0]; //название улицы
                 string[] ads = ad.Split(new char[] { ' ' });
@@ -212,7 +199,7 @@ namespace AddressBaseZalteza2
                 }
 
                 // Lines whose name is empty after removal are dropped.
-                if (!String.IsNullOrEmpty(ad))
+                if (ar.Length > 3 && !String.IsNullOrEmpty(ad))
                 {
                     double lon, lat;
                     // Field 2 is the longitude and field 3 the latitude, both parsed with the
@@ -312,11 +299,8 @@ namespace AddressBaseZalteza2
 		/// <param name="savePath">Полный путь к файлу, включая расширение, который будет записан</param>
 		public static Boolean LoadCSVFileAndSave(String openPath, String savePath)
 		{
-			System.IO.FileStream fileStream = new System.IO.FileStream(openPath, System.IO.FileMode.Open);
-			Boolean res = LoadCSVFileAndSave(fileStream, System.IO.Path.GetFileName(openPath), savePath);
-			fileStream.Close();
-			fileStream = null;
-			return res;
+			using (System.IO.FileStream fileStream = new System.IO.FileStream(openPath, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+				return LoadCSVFileAndSave(fileStream, System.IO.Path.GetFileNameWithoutExtension(openPath), savePath);
 		}
 
 		/// <summary>
@@ -335,17 +319,14 @@ namespace AddressBaseZalteza2
 				searcher.Cities = result.Localities;
                 searcher.QuadTree = result.Index;
 				searcher.Build();
-				// Only the save is guarded; a failure while writing returns false and the save
-				// stream is left to finalization.
+				// Only the save is guarded; a failure while writing closes the save stream and
+				// returns false.
 				try
 				{
 					// The extension of savePath is replaced by the fixed one, so the file written
 					// may differ from the path given.
-					System.IO.FileStream fileStream = new System.IO.FileStream(System.IO.Path.ChangeExtension(savePath, AddressBaseImpl.EmbeddedResources.GetString(89)), System.IO.FileMode.Create);
-					searcher.Save(fileStream);
-					fileStream.Close();
-					fileStream.Dispose();
-					fileStream = null;
+					using (System.IO.FileStream fileStream = new System.IO.FileStream(System.IO.Path.ChangeExtension(savePath, AddressBaseImpl.EmbeddedResources.GetString(89)), System.IO.FileMode.Create))
+						searcher.Save(fileStream);
 					return true;
 				}
 				catch

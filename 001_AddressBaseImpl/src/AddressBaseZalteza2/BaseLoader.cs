@@ -34,11 +34,8 @@ namespace AddressBaseZalteza2
             cs.Index = res.Index;
             cs.BuildIndex();
             GC.Collect();
-            System.IO.FileStream fs = new System.IO.FileStream(pathDir + AddressBaseData.ResourceLoader.GetString(82), System.IO.FileMode.Create);
-            cs.Save(fs);
-            fs.Close();
-            fs.Dispose();
-            fs = null;
+            using (System.IO.FileStream fs = new System.IO.FileStream(pathDir + AddressBaseData.ResourceLoader.GetString(82), System.IO.FileMode.Create))
+                cs.Save(fs);
         }
         static LoadResult LoadCSVD(string path)
         {
@@ -60,7 +57,7 @@ namespace AddressBaseZalteza2
 
                         fileName = System.IO.Path.GetFileNameWithoutExtension(fileName);
                         int indSpace = fileName.IndexOf('_');
-                        string CodeCity = fileName.Substring(0, indSpace);
+                        string CodeCity = indSpace < 0 ? fileName : fileName.Substring(0, indSpace);
                         if (maxlen < CodeCity.Length) maxlen = CodeCity.Length;
                         indSpace++;
                         string CityName = fileName.Substring(indSpace, fileName.Length - indSpace).Replace(AddressBaseData.ResourceLoader.GetString(104), AddressBaseData.ResourceLoader.GetString(107));
@@ -82,6 +79,7 @@ namespace AddressBaseZalteza2
             }
             catch
             {
+                throw;
             }
             return new LoadResult(ReferenceByAllCS, qtree, maxlen);
         }
@@ -89,33 +87,31 @@ namespace AddressBaseZalteza2
         {
             double xd, yd;
             List<AddressBaseData.AddressRecord> advaddress = new List<AddressBaseData.AddressRecord>();
-            System.IO.FileStream fst = new System.IO.FileStream(path, System.IO.FileMode.Open);
-            System.IO.StreamReader sr = new System.IO.StreamReader(fst,System.Text.Encoding.GetEncoding(1251));
-            string str = sr.ReadLine();
-            while (str != null)
+            using (System.IO.FileStream fst = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+            using (System.IO.StreamReader sr = new System.IO.StreamReader(fst,System.Text.Encoding.GetEncoding(1251)))
             {
-                string[] csvsplit = str.Split(';');
-                string streetname = csvsplit[0];
-                for(int cl = 0; cl < StreetPrefixes.Length; cl++)
+                string str = sr.ReadLine();
+                while (str != null)
                 {
-                    streetname = streetname.Replace(StreetPrefixes[cl], string.Empty).Trim();
+                    string[] csvsplit = str.Split(';');
+                    string streetname = csvsplit[0];
+                    for(int cl = 0; cl < StreetPrefixes.Length; cl++)
+                    {
+                        streetname = streetname.Replace(StreetPrefixes[cl], string.Empty).Trim();
+                    }
+                    if (!string.IsNullOrEmpty(streetname) && csvsplit.Length > 3 && double.TryParse(csvsplit[2], System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out  xd) &&
+                        double.TryParse(csvsplit[3], System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out yd))
+                    {
+                        if (maxlen < streetname.Length) maxlen = streetname.Length;
+                        string housenumber = csvsplit[1];
+                        if (maxlen < housenumber.Length) maxlen = housenumber.Length;
+                        AddressBaseData.AddressRecord ad = new AddressBaseData.AddressRecord(pos, streetname, housenumber, yd, xd);
+                        ad.ExtendExtent(cb);
+                        advaddress.Add(ad);
+                    }
+                    str = sr.ReadLine();
                 }
-                if (!string.IsNullOrEmpty(streetname) && double.TryParse(csvsplit[2], System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out  xd) &&
-                    double.TryParse(csvsplit[3], System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out yd))
-                {
-                    if (maxlen < streetname.Length) maxlen = streetname.Length;
-                    string housenumber = csvsplit[1];
-                    if (maxlen < housenumber.Length) maxlen = housenumber.Length;
-                    AddressBaseData.AddressRecord ad = new AddressBaseData.AddressRecord(pos, streetname, housenumber, yd, xd);
-                    ad.ExtendExtent(cb);
-                    advaddress.Add(ad);
-                }
-                str = sr.ReadLine();
             }
-            sr.Close();
-            sr = null;
-            fst.Close();
-            fst = null;
             return advaddress;
         }
         static LoadResult LoadCSVF(string path)
@@ -139,6 +135,7 @@ namespace AddressBaseZalteza2
             }
             catch
             {
+                throw;
             }
             return new LoadResult(ReferenceByAllCS, qtree, maxlen);
         }
@@ -153,11 +150,8 @@ namespace AddressBaseZalteza2
             AddressBaseData.CsvAddressBase cs = new AddressBaseData.CsvAddressBase(res.AddressCount);
             cs.Cities = res.Cities;
             cs.Index = res.Index;
-            System.IO.FileStream fs = new System.IO.FileStream(System.IO.Path.ChangeExtension(path, AddressBaseData.ResourceLoader.GetString(82)), System.IO.FileMode.Create);
-            cs.Save(fs);
-            fs.Close();
-            fs.Dispose();
-            fs = null;
+            using (System.IO.FileStream fs = new System.IO.FileStream(System.IO.Path.ChangeExtension(path, AddressBaseData.ResourceLoader.GetString(82)), System.IO.FileMode.Create))
+                cs.Save(fs);
         }
         class LoadResult
         {

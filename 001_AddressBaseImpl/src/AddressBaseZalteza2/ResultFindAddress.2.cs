@@ -99,8 +99,8 @@ namespace AddressBaseZalteza2
         public string[] GetStringArray()
         {
             string[] ss;
-            // For a City-level result this reads Cities, otherwise Houses; the one that was not
-            // filled is null and throws here.
+            // For a City-level result this reads Cities, otherwise Houses; a result built from a
+            // single address has no Houses and gives an empty array.
             if (typeFindLevel == TypeFindLevel.City)
             { // City
                 ss = new string[Cities.Count];
@@ -111,8 +111,8 @@ namespace AddressBaseZalteza2
             }
             else
             { // House
-                ss = new string[Houses.Count];
-                for (int i = 0; i < Houses.Count; i++)
+                ss = new string[Houses == null ? 0 : Houses.Count];
+                for (int i = 0; i < ss.Length; i++)
                 {
                     ss[i] = Houses[i].ToString();
                 }

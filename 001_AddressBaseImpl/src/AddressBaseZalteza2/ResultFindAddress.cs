@@ -99,8 +99,8 @@ namespace AddressBaseZalteza2
             }
             else
             {
-                result = new string[Streets.Count];
-                for (int i = 0; i < Streets.Count; i++)
+                result = new string[Streets == null ? 0 : Streets.Count];
+                for (int i = 0; i < result.Length; i++)
                 {
                     result[i] = Streets[i].ToString();
                 }
