@@ -63,9 +63,7 @@ namespace AutoGRAPHCharts
         /// </summary>
         ModuleResourceObject IWebProvider.GetResourceObjects(SettingsType type, ElementType element)
         {
-            return new ModuleResourceObject(this, new ModuleControl[0]
-            {
-            });
+            return new ModuleResourceObject(this, new ModuleControl[0]);
         }
 
         object IWebProvider.GetSettingsTemplate(SettingsType type, ElementType element)
