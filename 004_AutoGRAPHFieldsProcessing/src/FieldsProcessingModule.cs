@@ -151,13 +151,13 @@ namespace AutoGRAPHFieldsProcessing
             foreach (var item in dict)
                 if (item.Key.StartsWith("unit"))
                 {
-                    var sensors = item.Value.Split(';');
+                    var fields = item.Value.Split(';');
                     units.Add(new Unit
                     {
-                        Name = sensors[0],
-                        Width = Double.Parse(sensors[1], CultureInfo.InvariantCulture),
-                        Offset = Double.Parse(sensors[2], CultureInfo.InvariantCulture),
-                        Sensor = sensors[3]
+                        Name = fields[0],
+                        Width = Double.Parse(fields[1], CultureInfo.InvariantCulture),
+                        Offset = Double.Parse(fields[2], CultureInfo.InvariantCulture),
+                        Sensor = fields[3]
                     });
                 }
             // With no existing group settings, a fresh wrapped GrpComSettings is created so the
