@@ -87,9 +87,9 @@ namespace AutoGRAPHPropertyCard
         {
             string cName = null;
 
-            if (iType == typeof(AGInterfaces.IDeviceSelector))
+            if (iType == typeof(IDeviceSelector))
                 cName = "Device selector";
-            else if (iType == typeof(AGInterfaces.IGeoFenceSelector))
+            else if (iType == typeof(IGeoFenceSelector))
                 cName = "Geo fence selector";
 
             // Any other requested interface type gets no recommended class name.
@@ -212,8 +212,7 @@ namespace AutoGRAPHPropertyCard
             // A bare card is wrapped in a one-element array, so callers always get the array form.
             if (settingsObject is PropertyControls)
             {
-                var items = new IAutoGRAPHSettings[] { (PropertyControls)settingsObject };
-                settingsObject = items;
+                settingsObject = new IAutoGRAPHSettings[] { (PropertyControls)settingsObject };
             }
             else if (settingsObject is IAutoGRAPHSettings[])
             {
@@ -223,8 +222,7 @@ namespace AutoGRAPHPropertyCard
                 // Null entries after the first are left as they are.
                 if (!items.Any() || items[0] == null)
                 {
-                    var newItems = new IAutoGRAPHSettings[] { new PropertyControls() };
-                    settingsObject = newItems;
+                    settingsObject = new IAutoGRAPHSettings[] { new PropertyControls() };
                 }
             }
             return new SettingsValidateResult(false, settingsObject);
