@@ -47,7 +47,7 @@ namespace AutoGRAPHRSSReader
 		/// <summary>
 		/// Ініціалізує екземпляр класу, записуючи настройки за замовчуванням.
 		/// </summary>
-		public ModIndSettings() : base()
+		public ModIndSettings()
 		{
 			// Hourly default, which means the interval is in seconds: 3600 s is 60 min.
 			CheckInterval = 3600;
