@@ -8,7 +8,7 @@ namespace AutoGRAPHTacho {
     /// The final false argument is passed to the host as given; the attribute's meaning for it is
     /// defined by the host interface.
     /// </summary>
-    [global::AGInterfaces.ModuleInfoAttribute("Tachograph data viewer", "Integration", "Displays data from cards & tachographs", false)]
+    [ModuleInfo("Tachograph data viewer", "Integration", "Displays data from cards & tachographs", false)]
     public class TachoViewer : IViewer, IAutoGRAPHModule, IWebProvider {
     #region IAutoGRAPHModule implementation
         void IAutoGRAPHModule.Initialize(IAutoGRAPHShell shellProvider) {
@@ -19,31 +19,31 @@ namespace AutoGRAPHTacho {
             return null;
         }
 
-        global::AGInterfaces.IAutoGRAPHSettings[] IAutoGRAPHModule.GetSettingsObject(global::AGInterfaces.IAutoGRAPHShell baseShellProvider, global::AGInterfaces.SettingsType type, global::AGInterfaces.ElementType element) {
+        IAutoGRAPHSettings[] IAutoGRAPHModule.GetSettingsObject(IAutoGRAPHShell baseShellProvider, SettingsType type, ElementType element) {
             // No settings objects are provided for any settings type or element; null is returned
             // rather than an empty array.
             return null;
         }
 
-        global::AGInterfaces.SettingsValidateResult IAutoGRAPHModule.SettingsObjectValidate(object settingsObject, List<string> validatingLog) {
+        SettingsValidateResult IAutoGRAPHModule.SettingsObjectValidate(object settingsObject, List<string> validatingLog) {
             // Reports the settings object as not valid (false) whatever it holds, and hands the
             // same object back unchanged; the validating log is never written to.
-            return new global::AGInterfaces.SettingsValidateResult(false, settingsObject);
+            return new SettingsValidateResult(false, settingsObject);
         }
 
         void IAutoGRAPHModule.Close(IAutoGRAPHShell shellProvider) {
         }
 
-        ModuleControl[] IAutoGRAPHModule.GetModuleControls(global::AGInterfaces.IAutoGRAPHShell baseShellProvider, global::AGInterfaces.SettingsType type, global::AGInterfaces.ElementType element, global::AGInterfaces.ModuleControlsFlags flags, object modComSettingsObject, object modIndSettingsObject, object grpComSettingsObject, object devComSettingsObject) {
+        ModuleControl[] IAutoGRAPHModule.GetModuleControls(IAutoGRAPHShell baseShellProvider, SettingsType type, ElementType element, ModuleControlsFlags flags, object modComSettingsObject, object modIndSettingsObject, object grpComSettingsObject, object devComSettingsObject) {
             // Null rather than an empty array: the module contributes no controls for any flags or
             // settings objects passed in.
             return null;
         }
 
-        void IViewer.InvalidSources(IAutoGRAPHShell shellProvider, global::AGInterfaces.SourceChangeType changeType, Guid senderGuid) {
+        void IViewer.InvalidSources(IAutoGRAPHShell shellProvider, SourceChangeType changeType, Guid senderGuid) {
         }
 
-        void IAutoGRAPHModule.FireChanges(IAutoGRAPHShell shellProvider, global::AGInterfaces.SettingsType types, ElementType element, PrevSettingsDelegates previousSettings, Guid senderGuid) {
+        void IAutoGRAPHModule.FireChanges(IAutoGRAPHShell shellProvider, SettingsType types, ElementType element, PrevSettingsDelegates previousSettings, Guid senderGuid) {
         }
 
         void IAutoGRAPHModule.ServerLog(IAutoGRAPHShell shellProvider, ServerLog serverLog, HostSetting hostSetting, Guid senderGuid) {
