@@ -7,28 +7,28 @@ using AGInterfaces;
 namespace AutoGRAPHMaps
 {
     /// <summary>
-    /// Screen-side bounds of the map. The constructor order is top, left, button, right, which
+    /// Screen-side bounds of the map. The constructor order is top, left, bottom, right, which
     /// differs from BorderLatLon, so callers must pass arguments in this order.
     /// </summary>
     internal struct BorderScreen
     {
         internal double top;
         internal double left;
-        internal double button;
+        internal double bottom;
         internal double right;
 
-        internal BorderScreen(double top, double left, double button, double right)
+        internal BorderScreen(double top, double left, double bottom, double right)
         {
             this.top = top;
             this.left = left;
-            this.button = button;
+            this.bottom = bottom;
             this.right = right;
         }
     }
 
     /// <summary>
     /// Geographic bounds of the map. The constructor order is lng min, lng max, lat min, lat max,
-    /// not the top/left/button/right order of BorderScreen.
+    /// not the top/left/bottom/right order of BorderScreen.
     /// </summary>
     internal struct BorderLatLon
     {
