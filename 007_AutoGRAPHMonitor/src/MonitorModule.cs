@@ -61,7 +61,7 @@ namespace AutoGRAPHMonitor
         public String str_DefList = "{config.parameter-name} value in list, device {device.name}, group {device.group}";
         #endregion
 
-		AGInterfaces.ModuleControl[] IAutoGRAPHModule.GetModuleControls(IAutoGRAPHShell baseShellProvider, SettingsType type, ElementType element, ModuleControlsFlags flags, object modComSettingsObject, object modIndSettingsObject, object grpComSettingsObject, object elmComSettingsObject)
+		ModuleControl[] IAutoGRAPHModule.GetModuleControls(IAutoGRAPHShell baseShellProvider, SettingsType type, ElementType element, ModuleControlsFlags flags, object modComSettingsObject, object modIndSettingsObject, object grpComSettingsObject, object elmComSettingsObject)
 		{
 			return null;
 		}

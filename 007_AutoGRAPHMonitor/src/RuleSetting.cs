@@ -86,7 +86,7 @@ namespace AutoGRAPHMonitor
 
             // Condition must be one of the five RuleType keys in Comparers; any other number makes
             // this lookup throw KeyNotFoundException.
-            var degrator = RuleSettingComparers.Comparers[(RuleType) Condition];
+            var typeComparers = RuleSettingComparers.Comparers[(RuleType) Condition];
             // Guid mode applies when the rule compares against a Guid or the samples are
             // Quadro<Guid>. Each Quadro<Guid> is then reduced to its q1 before comparing, and
             // other objects pass through unchanged.
@@ -108,10 +108,10 @@ namespace AutoGRAPHMonitor
 
             // A sample type with no comparer for this condition yields no switch points instead of
             // an error; for example, string samples under MoreThan.
-            if (!degrator.ContainsKey(convType))
+            if (!typeComparers.ContainsKey(convType))
                 return new SwitchPointInfo[0];
 
-            var comp = degrator[convType];
+            var comp = typeComparers[convType];
             List<SwitchPointInfo> res = new List<SwitchPointInfo>();
             for (int i = 1; i < values.Length; i++)
             {
@@ -149,9 +149,9 @@ namespace AutoGRAPHMonitor
                 return new Dictionary<Guid, ElementItem>();
 
             // The cast picks the Flatten overload that takes a Func<GroupOrElementInfo, bool>.
-            var elmindValues = item.From.Flatten((Func<GroupOrElementInfo, bool>) null);
+            var linkedElements = item.From.Flatten((Func<GroupOrElementInfo, bool>) null);
             // ToDictionary throws ArgumentException if two flattened items share a GUID.
-            return elmindValues.ToDictionary(p => p.GUID, p => new ElementItem(p));
+            return linkedElements.ToDictionary(p => p.GUID, p => new ElementItem(p));
         }
 
         public override string ToString()
