@@ -32,11 +32,11 @@ namespace Tachograph
 			// so that FirstOrDefault below finds the earliest later place.
 			var arrPlace = (from.Places == null ? new TA_Place[0] : (from.Places.Items ?? new TA_Place[0]))
 				.Where(v => v.DT != null).OrderBy(v => v.DT.Value).ToArray();
-			var arrDailty = (from.CardDriverActivities == null ? new TA_CardActivityDailyRecord[0] : (from.CardDriverActivities.Items ?? new TA_CardActivityDailyRecord[0]))
+			var arrDaily = (from.CardDriverActivities == null ? new TA_CardActivityDailyRecord[0] : (from.CardDriverActivities.Items ?? new TA_CardActivityDailyRecord[0]))
 				.Where(v => v.Date != null).ToArray();
 
 			List<TA_CalculatedDriverActivityDay> result = new List<TA_CalculatedDriverActivityDay>();
-			foreach (var ddaily in arrDailty)
+			foreach (var ddaily in arrDaily)
 			{
 				var arrItems = new List<TA_CalculatedDriverActivityItem>();
 				// Sorting makes the next-change lookup return the earliest later change.

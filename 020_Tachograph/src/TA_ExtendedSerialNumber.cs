@@ -21,7 +21,7 @@ namespace Tachograph
             // The fields are read in this order: serial int, date short, type byte, manufacturer
             // byte. Callers depend on offset advancing past each one.
             SerialNumber = Extenders.ReadInt(data, ref offset);
-            var date = (int)Extenders.ReadShort(data, ref offset);
+            var date = Extenders.ReadShort(data, ref offset);
             // the month and the year's last two digits, BCD: 0x1226 is 12/26
             Month = (date >> 12) * 10 + ((date >> 8) & 0xF);
             Year = ((date >> 4) & 0xF) * 10 + (date & 0xF);

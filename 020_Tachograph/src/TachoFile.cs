@@ -17,9 +17,9 @@ namespace Tachograph
 		internal TA_FaultsData(byte[] data, TimeZoneInfo TimeZone) : base(data) {
 			// Each fault record is 24 bytes. Trailing bytes that don't fill a whole record are
 			// dropped, and an empty block gives an empty array.
-			Items = new TA_FaultData[data.Length / 24];
-			for (int I = 0; I < Items.Length; I++)
-				Items[I] = new TA_FaultData(data, I * 24, TimeZone);
+			Items = new TA_FaultData[data.Length / TA_FaultData.Size];
+			for (int i = 0; i < Items.Length; i++)
+				Items[i] = new TA_FaultData(data, i * TA_FaultData.Size, TimeZone);
 		}
 		#endregion
 	}
@@ -70,7 +70,7 @@ namespace Tachograph
 		/// <param name="TimeZone"></param>
 		internal TA_CardDownloads(byte[] data, TimeZoneInfo TimeZone) : base(data) {
 			// The last download time is at the very start of the block.
-			var offset = (int)0;
+			var offset = 0;
 			LastCardDownload = Extenders.ReadDateTime(data, ref offset, TimeZone);
 		}
 		#endregion
@@ -96,7 +96,7 @@ namespace Tachograph
 		internal TA_AppIdentification(byte[] data) : base(data) {
 			// The block is read in sequence: byte, short, byte, byte, short, short, byte. With
 			// 2-byte shorts that is 10 bytes.
-			var offset = (int)0;
+			var offset = 0;
 			TypeOfCardID = data[offset++];
 			Version = Extenders.ReadShort(data, ref offset);
 			EventsPerType = data[offset++];
@@ -114,8 +114,8 @@ namespace Tachograph
 		/// </summary>
 		static private readonly System.Text.Encoding TextEncoding = System.Text.Encoding.GetEncoding(1251);		
 		/// <summary>
-		/// 0x7b2 is 1970, so this is the Unix epoch in UTC.
+		/// The Unix epoch in UTC.
 		/// </summary>
-		static private DateTime UnixEpoch = new DateTime(0x7b2, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+		static private DateTime UnixEpoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 	}
 }
