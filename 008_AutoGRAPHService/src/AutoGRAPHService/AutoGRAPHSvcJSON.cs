@@ -43,22 +43,21 @@ namespace AutoGRAPHService
 		{
 			log.Info(LOG_SCHEMA_DOWNLOAD, PeerInfo, 1);
 
-			string cus = authEnabled ? currentUser.FilesPath : commonDir;
+			string schemaFolder = authEnabled ? currentUser.FilesPath : commonDir;
 
-			var oc = OperationContext.Current;
-			var rmp = oc.IncomingMessageProperties[HttpRequestMessageProperty.Name] as HttpRequestMessageProperty;
-			if (rmp == null)
+			var request = OperationContext.Current.IncomingMessageProperties[HttpRequestMessageProperty.Name] as HttpRequestMessageProperty;
+			if (request == null)
 				return null;
-			if (String.IsNullOrEmpty(rmp.Headers[HttpRequestHeader.Accept]))
+			if (String.IsNullOrEmpty(request.Headers[HttpRequestHeader.Accept]))
 				return null;
-			var tt = rmp.Headers[HttpRequestHeader.Accept].Split(new[] { ", " }, StringSplitOptions.RemoveEmptyEntries);
+			var acceptedIDs = request.Headers[HttpRequestHeader.Accept].Split(new[] { ", " }, StringSplitOptions.RemoveEmptyEntries);
 
-			var asked = tt.Select(Guid.Parse).GroupBy(x => x).Select(x => x.First());
+			var asked = acceptedIDs.Select(Guid.Parse).GroupBy(x => x).Select(x => x.First());
 			log.Info(LOG_SCHEMA_DOWNLOAD, PeerInfo, 2, asked.Any() ? asked.Select(x => x.ToString()).Aggregate((x, y) => $"{x}, {y}") : "All");
 
 			ZipFile zip = new ZipFile(Encoding.GetEncoding(1251));
 
-			var schemas = GetSchemas(cus).Where(x => asked.Any() == false || asked.Contains(x.UID));
+			var schemas = GetSchemas(schemaFolder).Where(x => asked.Any() == false || asked.Contains(x.UID));
 			foreach (var schema in schemas)
 			{
 				log.Info(LOG_SCHEMA_DOWNLOAD, PeerInfo, 3, schema);
@@ -76,7 +75,7 @@ namespace AutoGRAPHService
 
 				foreach (string name in names)
 				{
-					string path = cus + Path.DirectorySeparatorChar + name;
+					string path = schemaFolder + Path.DirectorySeparatorChar + name;
 					if (File.Exists(path))
 					{
 						zip.AddEntry(name, File.ReadAllBytes(path));
@@ -96,11 +95,11 @@ namespace AutoGRAPHService
 		ServerSchemaEnumResult IAutoGRAPHSvcJSON.SchemaEnum()
 		{
 			log.Info(LOG_SCHEMA_ENUM, PeerInfo);
-			string cus = authEnabled ? currentUser.FilesPath : commonDir;
+			string schemaFolder = authEnabled ? currentUser.FilesPath : commonDir;
 			try
 			{
 				ServerSchemaEnumResult result = new ServerSchemaEnumResult();
-				result.Schemas = GetSchemas(cus).ToArray();
+				result.Schemas = GetSchemas(schemaFolder).ToArray();
 				result.Maps = new ServerMapItem[] {};
 				result.Reports = new ServerReportItem[] {};
 				result.ok = true;
@@ -115,9 +114,9 @@ namespace AutoGRAPHService
 			
 		}
 
-		private ServerSchemaItem[] GetSchemas(string cus)
+		private ServerSchemaItem[] GetSchemas(string schemaFolder)
 		{
-			string[] fileNames = Directory.EnumerateFiles(Path.Combine(cus, "schemas"), "*.amr").ToArray();
+			string[] fileNames = Directory.EnumerateFiles(Path.Combine(schemaFolder, "schemas"), "*.amr").ToArray();
 			List<ServerSchemaItem> schemas = new List<ServerSchemaItem>();
 			for (int i = 0; i < fileNames.Length; i++)
 			{
@@ -138,7 +137,7 @@ namespace AutoGRAPHService
 		SchemaOperationResult IAutoGRAPHSvcJSON.SchemaUpload(Stream file)
 		{
 			log.Info(LOG_SCHEMA_UPLOAD, PeerInfo, 1);
-			MemoryStream cms = new MemoryStream();
+			MemoryStream received = new MemoryStream();
 			byte[] readByte = new byte[0x20000];
 			while (true)
 			{
@@ -148,23 +147,23 @@ namespace AutoGRAPHService
 					break;
 				}
 
-				cms.Write(readByte, 0, bytes);
+				received.Write(readByte, 0, bytes);
 			}
 
 			try
 			{
-				string cus = authEnabled ? currentUser.FilesPath : commonDir;
-				cms.Position = 0;
-				using (ZipFile zip = ZipFile.Read(cms, new ReadOptions { Encoding = Encoding.GetEncoding(1251) }))
+				string schemaFolder = authEnabled ? currentUser.FilesPath : commonDir;
+				received.Position = 0;
+				using (ZipFile zip = ZipFile.Read(received, new ReadOptions { Encoding = Encoding.GetEncoding(1251) }))
 				{
 
 					var unzip = zip.ToList();
 
-					ExtractOfType(unzip, x => x.FileName.EndsWith(".bmp"), Path.Combine(cus, "cards", "yellow"));
-					ExtractOfType(unzip, x => x.FileName.EndsWith(".bmp"), Path.Combine(cus, "cards", "red"));
-					ExtractOfType(unzip, x => x.FileName.EndsWith(".bmp"), Path.Combine(cus, "cards", "white"));
-					ExtractOfType(unzip, x => x.FileName.EndsWith(".bmp"), Path.Combine(cus, "cards", "control"));
-					ExtractOfType(unzip, x => x.FileName.EndsWith(".bmp"), Path.Combine(cus, "cards", "driver"));
+					ExtractOfType(unzip, x => x.FileName.EndsWith(".bmp"), Path.Combine(schemaFolder, "cards", "yellow"));
+					ExtractOfType(unzip, x => x.FileName.EndsWith(".bmp"), Path.Combine(schemaFolder, "cards", "red"));
+					ExtractOfType(unzip, x => x.FileName.EndsWith(".bmp"), Path.Combine(schemaFolder, "cards", "white"));
+					ExtractOfType(unzip, x => x.FileName.EndsWith(".bmp"), Path.Combine(schemaFolder, "cards", "control"));
+					ExtractOfType(unzip, x => x.FileName.EndsWith(".bmp"), Path.Combine(schemaFolder, "cards", "driver"));
 
 					try
 					{
@@ -174,9 +173,9 @@ namespace AutoGRAPHService
 					{
 					}
 
-					var de = ExtractOfType(unzip, x => x.FileName.EndsWith(".amr"), Path.Combine(cus, "schemas"));
+					var schemaFile = ExtractOfType(unzip, x => x.FileName.EndsWith(".amr"), Path.Combine(schemaFolder, "schemas"));
 
-					log.Info(LOG_SCHEMA_UPLOAD, PeerInfo, 2, Path.GetFileName(de));
+					log.Info(LOG_SCHEMA_UPLOAD, PeerInfo, 2, Path.GetFileName(schemaFile));
 				}
 				return new SchemaOperationResult(true, null);
 			}
@@ -190,49 +189,49 @@ namespace AutoGRAPHService
 
 		}
 
-		private string ExtractOfType (List<ZipEntry> unzip, Func<ZipEntry, bool> file, string path)
+		private string ExtractOfType (List<ZipEntry> unzip, Func<ZipEntry, bool> filter, string path)
 		{
-			var fl = unzip.FirstOrDefault(file);
-			if (fl == null)
+			var entry = unzip.FirstOrDefault(filter);
+			if (entry == null)
 				return "";
 			string root = Path.GetFullPath(path).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
-			string target = Path.GetFullPath(Path.Combine(root, fl.FileName));
+			string target = Path.GetFullPath(Path.Combine(root, entry.FileName));
 			if (!target.StartsWith(root, StringComparison.OrdinalIgnoreCase))
-				throw new IOException("Archive entry '" + fl.FileName + "' is outside the target folder");
-			fl.Extract(path, ExtractExistingFileAction.OverwriteSilently);
-			unzip.Remove(fl);
-			return fl.FileName;
+				throw new IOException("Archive entry '" + entry.FileName + "' is outside the target folder");
+			entry.Extract(path, ExtractExistingFileAction.OverwriteSilently);
+			unzip.Remove(entry);
+			return entry.FileName;
 		}
 
 
-		REnumDrivers IAutoGRAPHSvcJSON.EnumDrivers(string sn)
+		REnumDrivers IAutoGRAPHSvcJSON.EnumDrivers(string schemaName)
 		{
-			log.Info(LOG_ENUM_DRIVERS, PeerInfo, sn);
-			return enumDrivers(sn);
+			log.Info(LOG_ENUM_DRIVERS, PeerInfo, schemaName);
+			return enumDrivers(schemaName);
 		}
 
-		REnumGeofences IAutoGRAPHSvcJSON.EnumGeoFences(string age)
+		REnumGeofences IAutoGRAPHSvcJSON.EnumGeoFences(string schemaName)
 		{
-			log.Info(LOG_ENUM_GEOFENCES, PeerInfo, age);
-			return enumGeofences(age);
+			log.Info(LOG_ENUM_GEOFENCES, PeerInfo, schemaName);
+			return enumGeofences(schemaName);
 		}
 
-		Dictionary<string, TachoCardItems> IAutoGRAPHSvcJSON.GetCardRecords(string date1, string date2, string drivers)
+		Dictionary<string, TachoCardItems> IAutoGRAPHSvcJSON.GetCardRecords(string SD, string ED, string cardIDs)
 		{
-			DateTime iDate1 = TextUtilities.ToDateTime(date1);
-			DateTime iDate2 = TextUtilities.ToDateTime(date2);
-			string[] iDrivers = TextUtilities.SplitList(drivers, ',');
+			DateTime iDate1 = TextUtilities.ToDateTime(SD);
+			DateTime iDate2 = TextUtilities.ToDateTime(ED);
+			string[] iDrivers = TextUtilities.SplitList(cardIDs, ',');
 			
-			log.Info(LOG_GET_CARD_RECORDS, new object[] { PeerInfo, "", iDate1.ToString(LOG_DATE_FORMAT), iDate2.ToString(LOG_DATE_FORMAT), drivers });
+			log.Info(LOG_GET_CARD_RECORDS, new object[] { PeerInfo, "", iDate1.ToString(LOG_DATE_FORMAT), iDate2.ToString(LOG_DATE_FORMAT), cardIDs });
 
 			return iDrivers.Distinct().ToDictionary(x => x, y => getCardRecords(iDate1, iDate2, y));
 		}
 
-		TachoCardItem[] IAutoGRAPHSvcJSON.GetCardStatistic(string drivers)
+		TachoCardItem[] IAutoGRAPHSvcJSON.GetCardStatistic(string cardIDs)
 		{
-			log.Info(LOG_GET_CARD_STATISTIC, PeerInfo, "", drivers);
+			log.Info(LOG_GET_CARD_STATISTIC, PeerInfo, "", cardIDs);
 
-			return getCardStatistic(TextUtilities.SplitList(drivers, ','));
+			return getCardStatistic(TextUtilities.SplitList(cardIDs, ','));
 		}
 
 		TachoCardItem[] IAutoGRAPHSvcJSON.GetCardStatisticAll()
@@ -242,18 +241,18 @@ namespace AutoGRAPHService
 			return getCardStatistic(null);
 		}
 
-		REnumDevices IAutoGRAPHSvcJSON.EnumDevices(string age)
+		REnumDevices IAutoGRAPHSvcJSON.EnumDevices(string schemaName)
 		{
-			log.Info(LOG_ENUM_DEVICES, PeerInfo, age);
-			return enumDevices(age);
+			log.Info(LOG_ENUM_DEVICES, PeerInfo, schemaName);
+			return enumDevices(schemaName);
 		}
 
-		Dictionary<Guid, RParameters> IAutoGRAPHSvcJSON.EnumParameters(string age, string sns)
+		Dictionary<Guid, RParameters> IAutoGRAPHSvcJSON.EnumParameters(string schemaName, string deviceIDs)
 		{
-			Guid[] uid = TextUtilities.ParseGuids(sns);
+			Guid[] uid = TextUtilities.ParseGuids(deviceIDs);
 			
-			log.Info(LOG_ENUM_PARAMETERS, PeerInfo, age, TextUtilities.JoinGuids(uid, null));
-			return enumParameters(age, uid);
+			log.Info(LOG_ENUM_PARAMETERS, PeerInfo, schemaName, TextUtilities.JoinGuids(uid, null));
+			return enumParameters(schemaName, uid);
 		}
 
 		RSchema[] IAutoGRAPHSvcJSON.EnumSchemas()
@@ -264,59 +263,59 @@ namespace AutoGRAPHService
 
 
 
-		Dictionary<Guid, RGeoFence> IAutoGRAPHSvcJSON.GetGeofences(string age, string sn)
+		Dictionary<Guid, RGeoFence> IAutoGRAPHSvcJSON.GetGeofences(string schemaName, string IDs)
 		{
-			Guid[] uids = TextUtilities.ParseGuids(sn);
-			log.Info(LOG_GET_GEOFENCES, PeerInfo, age, TextUtilities.JoinGuids(uids, null));
-			return getGeofences(age, uids);
+			Guid[] uids = TextUtilities.ParseGuids(IDs);
+			log.Info(LOG_GET_GEOFENCES, PeerInfo, schemaName, TextUtilities.JoinGuids(uids, null));
+			return getGeofences(schemaName, uids);
 		}
 
-		RDeviceInfo IAutoGRAPHSvcJSON.GetDevicesInfo(string age)
+		RDeviceInfo IAutoGRAPHSvcJSON.GetDevicesInfo(string schemaName)
 		{
-			log.Info(LOG_GET_DEVICES_INFO, PeerInfo, age);
-			return getDevicesInfo(age);
+			log.Info(LOG_GET_DEVICES_INFO, PeerInfo, schemaName);
+			return getDevicesInfo(schemaName);
 		}
 
-		Dictionary<Guid, ROnlineInfo> IAutoGRAPHSvcJSON.GetOnlineInfo(string age, string sns)
+		Dictionary<Guid, ROnlineInfo> IAutoGRAPHSvcJSON.GetOnlineInfo(string schemaName, string deviceIDs)
 		{
-			Guid[] uids = TextUtilities.ParseGuids(sns);
+			Guid[] uids = TextUtilities.ParseGuids(deviceIDs);
 
-			log.Info(LOG_GET_ONLINE_INFO, PeerInfo, age, TextUtilities.JoinGuids(uids, null));
-			Dictionary<Guid, ROnlineInfo> result = getOnlineInfo(age, uids);
+			log.Info(LOG_GET_ONLINE_INFO, PeerInfo, schemaName, TextUtilities.JoinGuids(uids, null));
+			Dictionary<Guid, ROnlineInfo> result = getOnlineInfo(schemaName, uids);
 			return result;
 		}
 
-		Dictionary<Guid, ROnlineInfo> IAutoGRAPHSvcJSON.GetOnlineInfoAll(string age)
+		Dictionary<Guid, ROnlineInfo> IAutoGRAPHSvcJSON.GetOnlineInfoAll(string schemaName)
 		{
-			log.Info(LOG_GET_ONLINE_INFO, PeerInfo, age);
-			return getOnlineInfo(age, null);
+			log.Info(LOG_GET_ONLINE_INFO, PeerInfo, schemaName);
+			return getOnlineInfo(schemaName, null);
 		}
 
-		Dictionary<Guid, RProperties> IAutoGRAPHSvcJSON.GetProperties(string age, string sns)
+		Dictionary<Guid, RProperties> IAutoGRAPHSvcJSON.GetProperties(string schemaName, string deviceIDs)
 		{
-			Guid[] uids = TextUtilities.ParseGuids(sns);
-			log.Info(LOG_GET_PROPERTIES, PeerInfo, age, TextUtilities.JoinGuids(uids, null));
-			return getProperties(age, uids);
+			Guid[] uids = TextUtilities.ParseGuids(deviceIDs);
+			log.Info(LOG_GET_PROPERTIES, PeerInfo, schemaName, TextUtilities.JoinGuids(uids, null));
+			return getProperties(schemaName, uids);
 		}
 
-		Dictionary<Guid, object> IAutoGRAPHSvcJSON.GetProperty(string age, string uid, string fs)
+		Dictionary<Guid, object> IAutoGRAPHSvcJSON.GetProperty(string schemaName, string deviceIDs, string propertyName)
 		{
-			Guid[] uids = TextUtilities.ParseGuids(uid);
+			Guid[] uids = TextUtilities.ParseGuids(deviceIDs);
 
-			log.Info(LOG_GET_PROPERTY, PeerInfo, age, fs, TextUtilities.JoinGuids(uids, null));
-			return getProperty(age, uids, fs);
+			log.Info(LOG_GET_PROPERTY, PeerInfo, schemaName, propertyName, TextUtilities.JoinGuids(uids, null));
+			return getProperty(schemaName, uids, propertyName);
 		}
 
-		string IAutoGRAPHSvcJSON.Login(string u, string p1)
+		string IAutoGRAPHSvcJSON.Login(string UserName, string Password)
 		{
-			string logHeader = String.Format(LOG_LOGIN, Name, RemoteEndpoint.Address, RemoteEndpoint.Port, u);
+			string logHeader = String.Format(LOG_LOGIN, Name, RemoteEndpoint.Address, RemoteEndpoint.Port, UserName);
 			string debugID = logHeader;
 			log.Info(LOG_LOGIN, debugID, "");
 
 			if (!authEnabled)
 				return "";
 
-			ServerUser myUser = UserValidator.Validate(u, StringHelpers.hashSwapBytes(StringHelpers.hashPass(p1)));
+			ServerUser myUser = UserValidator.Validate(UserName, StringHelpers.hashSwapBytes(StringHelpers.hashPass(Password)));
 			
 
 			if (myUser == null || !myUser.PassValid)
@@ -326,12 +325,12 @@ namespace AutoGRAPHService
 				rmp.StatusDescription = "Bad login/password pair";
 				
 				OperationContext.Current.OutgoingMessageProperties.Add(HttpResponseMessageProperty.Name, rmp);
-				log.Error(LOG_LOGIN, debugID, u, "Bad login/password pair");
+				log.Error(LOG_LOGIN, debugID, UserName, "Bad login/password pair");
 
 				return "";
 			}
 
-			return tokenDecoder.Issue(u + '\t' + p1 + '\t' + DateTime.Now.Ticks);
+			return tokenDecoder.Issue(UserName + '\t' + Password + '\t' + DateTime.Now.Ticks);
 		}
 
 		/// <summary>
@@ -344,81 +343,81 @@ namespace AutoGRAPHService
 		}
 
 		Dictionary<string, byte[]> IAutoGRAPHSvcJSON.GetReports
-			(string age, string rage, string html, string file, string imgs, string ou, string uid, string chla, string dates)
+			(string schemaName, string reportNames, string deviceIDs, string SD, string ED, string splitToTrips, string format, string compress, string combine)
 		{
-			return Reports.GetReports(age, TextUtilities.SplitList(rage, ','), TextUtilities.ParseGuids(html), TextUtilities.ToDateTime(file),
-				TextUtilities.ToDateTime(imgs), bool.Parse(ou), TextUtilities.ToReportFormat(uid), bool.Parse(chla), bool.Parse(dates));
+			return Reports.GetReports(schemaName, TextUtilities.SplitList(reportNames, ','), TextUtilities.ParseGuids(deviceIDs), TextUtilities.ToDateTime(SD),
+				TextUtilities.ToDateTime(ED), bool.Parse(splitToTrips), TextUtilities.ToReportFormat(format), bool.Parse(compress), bool.Parse(combine));
 		}
 
 		Guid IAutoGRAPHSvcJSON.ExecuteReports
-			(string age, string rage, string html, string file, string imgs, string ou, string uid, string chla, string dates)
+			(string schemaName, string reportNames, string deviceIDs, string SD, string ED, string splitToTrips, string format, string compress, string combine)
 		{
-			return Reports.ExecuteReports(age, TextUtilities.SplitList(rage, ','), TextUtilities.ParseGuids(html), TextUtilities.ToDateTime(file),
-				TextUtilities.ToDateTime(imgs), bool.Parse(ou), TextUtilities.ToReportFormat(uid), bool.Parse(chla), bool.Parse(dates));
+			return Reports.ExecuteReports(schemaName, TextUtilities.SplitList(reportNames, ','), TextUtilities.ParseGuids(deviceIDs), TextUtilities.ToDateTime(SD),
+				TextUtilities.ToDateTime(ED), bool.Parse(splitToTrips), TextUtilities.ToReportFormat(format), bool.Parse(compress), bool.Parse(combine));
 		}
 
-		ReportStatus IAutoGRAPHSvcJSON.GetReportsStatus(string guid)
+		ReportStatus IAutoGRAPHSvcJSON.GetReportsStatus(string statusToken)
 		{
-			return Reports.GetReportsStatus(Guid.Parse(guid));
+			return Reports.GetReportsStatus(Guid.Parse(statusToken));
 		}
 
-		Dictionary<string, byte[]> IAutoGRAPHSvcJSON.GetReportsResult(string guid)
+		Dictionary<string, byte[]> IAutoGRAPHSvcJSON.GetReportsResult(string statusToken)
 		{
-			return Reports.GetReportsResult(Guid.Parse(guid));
+			return Reports.GetReportsResult(Guid.Parse(statusToken));
 		}
 
-		void IAutoGRAPHSvcJSON.CancelReports(string guid)
+		void IAutoGRAPHSvcJSON.CancelReports(string statusToken)
 		{
-			Reports.CancelReports(Guid.Parse(guid));
+			Reports.CancelReports(Guid.Parse(statusToken));
 		}
 
-		RRouteSegment[] IAutoGRAPHSvcJSON.GetRoute(string rt, string ncs)
+		RRouteSegment[] IAutoGRAPHSvcJSON.GetRoute(string router, string waypoints)
 		{
-			RPoint[] points = TextUtilities.ParsePoints(ncs);
+			RPoint[] points = TextUtilities.ParsePoints(waypoints);
 
-			log.Info(LOG_GET_ROUTE, new object[] { PeerInfo, "", rt, TextUtilities.JoinPoints(points) });
-			return getRoute((RouterType)int.Parse(rt), points);
+			log.Info(LOG_GET_ROUTE, new object[] { PeerInfo, "", router, TextUtilities.JoinPoints(points) });
+			return getRoute((RouterType)int.Parse(router), points);
 		}
 
-		Dictionary<Guid, RTripStage> IAutoGRAPHSvcJSON.GetStage(string age, string sn, string d1, string d2, string url)
+		Dictionary<Guid, RTripStage> IAutoGRAPHSvcJSON.GetStage(string schemaName, string deviceIDs, string SD, string ED, string stageName)
 		{
-			Guid[] uids = TextUtilities.ParseGuids(sn);
-			DateTime date1 = TextUtilities.ToDateTime(d1);
-			DateTime date2 = TextUtilities.ToDateTime(d2);
-			log.Info(LOG_GET_STAGE, new object[] { PeerInfo, age, date1.ToString(LOG_DATE_FORMAT), date2.ToString(LOG_DATE_FORMAT), url, TextUtilities.JoinGuids(uids, null) });
-			Dictionary<Guid, RTripStage> result = getStage(age, getTrips(age, uids, date1, date2), url);
+			Guid[] uids = TextUtilities.ParseGuids(deviceIDs);
+			DateTime date1 = TextUtilities.ToDateTime(SD);
+			DateTime date2 = TextUtilities.ToDateTime(ED);
+			log.Info(LOG_GET_STAGE, new object[] { PeerInfo, schemaName, date1.ToString(LOG_DATE_FORMAT), date2.ToString(LOG_DATE_FORMAT), stageName, TextUtilities.JoinGuids(uids, null) });
+			Dictionary<Guid, RTripStage> result = getStage(schemaName, getTrips(schemaName, uids, date1, date2), stageName);
 			return result;
 		}
 
-		Dictionary<Guid, RTrackInfo[]> IAutoGRAPHSvcJSON.GetTrack(string age, string sn, string d1, string d2)
+		Dictionary<Guid, RTrackInfo[]> IAutoGRAPHSvcJSON.GetTrack(string schemaName, string deviceIDs, string SD, string ED)
 		{
-			Guid[] uids = TextUtilities.ParseGuids(sn);
-			DateTime date1 = TextUtilities.ToDateTime(d1);
-			DateTime date2 = TextUtilities.ToDateTime(d2);
-			log.Info(LOG_GET_TRACK, new object[] { PeerInfo, age, date1.ToString(LOG_DATE_FORMAT), date2.ToString(LOG_DATE_FORMAT), TextUtilities.JoinGuids(uids, null) });
-			Dictionary<Guid, RTrackInfo[]> result = getTrack(age, uids, date1, date2);
+			Guid[] uids = TextUtilities.ParseGuids(deviceIDs);
+			DateTime date1 = TextUtilities.ToDateTime(SD);
+			DateTime date2 = TextUtilities.ToDateTime(ED);
+			log.Info(LOG_GET_TRACK, new object[] { PeerInfo, schemaName, date1.ToString(LOG_DATE_FORMAT), date2.ToString(LOG_DATE_FORMAT), TextUtilities.JoinGuids(uids, null) });
+			Dictionary<Guid, RTrackInfo[]> result = getTrack(schemaName, uids, date1, date2);
 			return result;
 		}
 
-		Dictionary<Guid, RTripItemContainer> IAutoGRAPHSvcJSON.GetTripItems(string age, string sn, string d1, string d2)
+		Dictionary<Guid, RTripItemContainer> IAutoGRAPHSvcJSON.GetTripItems(string schemaName, string deviceIDs, string SD, string ED)
 		{
-			Guid[] uids = TextUtilities.ParseGuids(sn);
-			DateTime date1 = TextUtilities.ToDateTime(d1);
-			DateTime date2 = TextUtilities.ToDateTime(d2);
+			Guid[] uids = TextUtilities.ParseGuids(deviceIDs);
+			DateTime date1 = TextUtilities.ToDateTime(SD);
+			DateTime date2 = TextUtilities.ToDateTime(ED);
 
-			log.Info(LOG_GET_TRIP_ITEMS, new object[] { PeerInfo, age, date1.ToString(LOG_DATE_FORMAT), date2.ToString(LOG_DATE_FORMAT), TextUtilities.JoinGuids(uids, null) });
+			log.Info(LOG_GET_TRIP_ITEMS, new object[] { PeerInfo, schemaName, date1.ToString(LOG_DATE_FORMAT), date2.ToString(LOG_DATE_FORMAT), TextUtilities.JoinGuids(uids, null) });
 
-			return getTripItems(age, uids, date1, date2);
+			return getTripItems(schemaName, uids, date1, date2);
 		}
 
-		Dictionary<Guid, RTrips> IAutoGRAPHSvcJSON.GetTrips(string age, string sn, string d1, string d2)
+		Dictionary<Guid, RTrips> IAutoGRAPHSvcJSON.GetTrips(string schemaName, string deviceIDs, string SD, string ED)
 		{
-			Guid[] uids = TextUtilities.ParseGuids(sn);
-			DateTime date1 = TextUtilities.ToDateTime(d1);
-			DateTime date2 = TextUtilities.ToDateTime(d2);
-			log.Info(LOG_GET_TRIPS, new object[] { PeerInfo, age, date1.ToString(LOG_DATE_FORMAT), date2.ToString(LOG_DATE_FORMAT), TextUtilities.JoinGuids(uids, null) });
+			Guid[] uids = TextUtilities.ParseGuids(deviceIDs);
+			DateTime date1 = TextUtilities.ToDateTime(SD);
+			DateTime date2 = TextUtilities.ToDateTime(ED);
+			log.Info(LOG_GET_TRIPS, new object[] { PeerInfo, schemaName, date1.ToString(LOG_DATE_FORMAT), date2.ToString(LOG_DATE_FORMAT), TextUtilities.JoinGuids(uids, null) });
 
-			return getTrips(age, uids, date1, date2);
+			return getTrips(schemaName, uids, date1, date2);
 		}
 
 		String[] IAutoGRAPHSvcJSON.EnumReports()
@@ -427,13 +426,13 @@ namespace AutoGRAPHService
 			return enumReports();
 		}
 
-		Guid[] IAutoGRAPHSvcJSON.WaitData(string age, string sn, string t, string t1)
+		Guid[] IAutoGRAPHSvcJSON.WaitData(string schemaName, string deviceIDs, string timeout, string waitAfterFirstChange)
 		{
-			Guid[] uids = TextUtilities.ParseGuids(sn);
+			Guid[] uids = TextUtilities.ParseGuids(deviceIDs);
 
-			TimeSpan liveTo = TimeSpan.FromMilliseconds(int.Parse(t)), waitFor = TimeSpan.FromMilliseconds(int.Parse(t1));
-			log.Info(LOG_WAIT_DATA, new object[] { PeerInfo, age, (int)liveTo.TotalMilliseconds, (int)waitFor.TotalMilliseconds, TextUtilities.JoinGuids(uids, null) });
-			return waitData(age, uids, liveTo, waitFor);
+			TimeSpan liveTo = TimeSpan.FromMilliseconds(int.Parse(timeout)), waitFor = TimeSpan.FromMilliseconds(int.Parse(waitAfterFirstChange));
+			log.Info(LOG_WAIT_DATA, new object[] { PeerInfo, schemaName, (int)liveTo.TotalMilliseconds, (int)waitFor.TotalMilliseconds, TextUtilities.JoinGuids(uids, null) });
+			return waitData(schemaName, uids, liveTo, waitFor);
 		}
 	}
 }
