@@ -151,7 +151,6 @@ namespace AutoGRAPHService
         /// </summary>
         Dictionary<string, byte[]> IAutoGRAPHSvc.GetReports(string key, string[] titles, Guid[] ids, DateTime beg, DateTime end, bool adhoc, ReportFormat format, bool ignoreErr, bool withStatistic)
         {
-            Logger logger = log;
             string source = "ep={0}&key={1}&GetReports?beg={2}&end={3}&ids={4}&titles={5}&adhoc={6}&format={7}&ignoreErr={8}&withStatistic={9}";
             object[] args = new object[]
             {
@@ -166,7 +165,7 @@ namespace AutoGRAPHService
                 ignoreErr,
                 withStatistic,
             };
-            logger.Info(source, args);
+            log.Info(source, args);
 
             // Reports run with the settings bound to this key.
             GlobalSettings settings = this[key];
@@ -181,22 +180,22 @@ namespace AutoGRAPHService
             // skipped, and the result has no entry for it.
             foreach (var title in titles)
             {
-                var thrd = new ReportRunner();
-                thrd.owner = this;
+                var runner = new ReportRunner();
+                runner.owner = this;
                 string path = DirectoryReports + Path.DirectorySeparatorChar + title;
-                if (isInReportsFolder(path) && System.IO.File.Exists(path))
+                if (isInReportsFolder(path) && File.Exists(path))
                 {
-                    thrd.worker = new ReportJob(settings, title, path, dic, ids, beg, end, adhoc, format, ignoreErr, withStatistic);
-                    events.Add(thrd.worker.doneSignal);
+                    runner.worker = new ReportJob(settings, title, path, dic, ids, beg, end, adhoc, format, ignoreErr, withStatistic);
+                    events.Add(runner.worker.doneSignal);
                     // Each accepted title gets its own thread, which signals doneSignal when it
                     // finishes.
-                    new Thread(thrd.GetReportsThreadStart).Start();
+                    new Thread(runner.GetReportsThreadStart).Start();
                 }
             }
 
             // The signals are awaited one by one, so any number of accepted titles is waited for,
             // and none when no title was accepted.
-            bool b = events.All(e => e.WaitOne());
+            events.All(e => e.WaitOne());
             // All jobs write into the one shared dictionary, which is copied here once every job
             // has signalled.
             return dic.ToDictionary(a => a.Key, a => a.Value);
@@ -209,7 +208,6 @@ namespace AutoGRAPHService
         /// </summary>
         Guid IAutoGRAPHSvc.ExecuteReports(string key, string[] titles, Guid[] ids, DateTime beg, DateTime end, bool adhoc, ReportFormat format, bool ignoreErr, bool withStatistic)
         {
-            Logger logger = log;
             string source = "ep={0}&key={1}&ExecuteReports?beg={2}&end={3}&ids={4}&titles={5}&adhoc={6}&format={7}&ignoreErr={8}&withStatistic={9}";
             object[] args = new object[]
             {
@@ -224,7 +222,7 @@ namespace AutoGRAPHService
                 ignoreErr,
                 withStatistic,
             };
-            logger.Info(source, args);
+            log.Info(source, args);
 
             GlobalSettings settings = this[key];
             initReport(settings);
@@ -234,13 +232,13 @@ namespace AutoGRAPHService
             foreach (var title in titles)
             {
                 string path = DirectoryReports + Path.DirectorySeparatorChar + title;
-                if (isInReportsFolder(path) && System.IO.File.Exists(path))
+                if (isInReportsFolder(path) && File.Exists(path))
                 {
                     ReportJob report = new ReportJob(settings, title, path, dic, ids, beg, end, adhoc, format, ignoreErr, withStatistic);
                     events.Add(report);
                     // Unlike GetReports, these jobs run on the thread pool and the call returns
                     // without waiting.
-                    bool b = ThreadPool.QueueUserWorkItem(executeReport, report);
+                    ThreadPool.QueueUserWorkItem(executeReport, report);
                 }
             }
 
@@ -251,7 +249,7 @@ namespace AutoGRAPHService
 
             Guid id = Guid.NewGuid();
             // The batch stays in the static table until GetReportsResult or CancelReports removes it.
-            bool b1 = reportsData.TryAdd(id, new ReportBatch(events));
+            reportsData.TryAdd(id, new ReportBatch(events));
             return id;
         }
 
@@ -285,7 +283,7 @@ namespace AutoGRAPHService
             // first job's renderedBytes is copied.
             var dic = data.jobs.First().renderedBytes.ToDictionary(a => a.Key, a => a.Value);
             // The batch is removed after reading, so a second call for the same id returns null.
-            bool b = reportsData.TryRemove(id, out data);
+            reportsData.TryRemove(id, out data);
             return dic;
         }
 
@@ -313,9 +311,7 @@ namespace AutoGRAPHService
         Dictionary<Guid, RTripStage> IAutoGRAPHSvc.GetStage(string key, Guid[] ids, DateTime beg, DateTime end, string rules)
         {
             log.Info("ep={0}&key={1}&GetStage?beg={2}&end={3}&rules={4}&ids={5}", PeerInfo, key, beg.ToString(EXODATETIMEFORMAT), end.ToString(EXODATETIMEFORMAT), rules, ids.ToStr());
-            var tr = getTrips(key, ids, beg, end);
-            var s = getStage(key, tr, rules);
-            return s;
+            return getStage(key, getTrips(key, ids, beg, end), rules);
         }
 
         Dictionary<Guid, RTrackInfo[]> IAutoGRAPHSvc.GetTrack(string key, Guid[] ids, DateTime beg, DateTime end)

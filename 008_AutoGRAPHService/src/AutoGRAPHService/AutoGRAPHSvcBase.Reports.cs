@@ -31,7 +31,7 @@ namespace AutoGRAPHService {
       FastReport.Report report, bool useCache, ReportFormat format ) {
       var span = new ReportTimeSpan( from, to );
       var rows = deviceIds.Select( id => {
-        var trips = getDataArrays1( settings, span, id, ElementsInfo.DeviceName( id ) );
+        var trips = getDeviceTrips( settings, span, id, ElementsInfo.DeviceName( id ) );
         var row = new Dictionary<string, object>( trips.Total ) { { "ID", id }, { "Name", trips.Name }, { "Trips", trips.Trips.Length } };
         return (IDictionary<string, object>)row;
       } ).ToArray();

@@ -136,9 +136,9 @@ namespace AutoGRAPHService {
       var EVT = new List<TA_EventData>();
       var PL = new List<TA_Place>();
       var CAI = new List<TA_CardActivityChangeInfo>();
-      var tt0 = string.Concat( "_", card, "_" ).ToLower();
+      var cardMark = string.Concat( "_", card, "_" ).ToLower();
       foreach( var k in Directory.EnumerateFiles( dddDir, DDD_FILE_MASK )
-        .Where( filename => filename.ToLower().Contains( tt0 ) )
+        .Where( filename => filename.ToLower().Contains( cardMark ) )
         .Select( a => new { DDD = new DDDFile( File.ReadAllBytes( a ), TimeZoneInfo.Utc, a ) } ) ) {
         if( k.DDD.IsValid != DDDValidation.OK ) {
           log.Warn( MSG_INVALID_DDD, k.DDD.IsValid, k.DDD.FileName );
@@ -159,18 +159,17 @@ namespace AutoGRAPHService {
       PL = PL.Distinct( new EC_Place() ).OrderBy( a => a.DT ).ToList();
       CAI = CAI.Distinct( new EC_CardActivityChangeInfo() ).OrderBy( a => a.DT ).ToList();
       var ACTs = new List<TachoActivityItem>();
-      TachoActivityItem act0 = null;
+      TachoActivityItem act = null;
       foreach( var activity in CAI ) {
-        if( act0 != null ) act0.Duration = activity.DT.Value.Subtract( act0.DT );
-        var act1 = new TachoActivityItem() { DT = activity.DT.Value, State = ( TR_ActivityType )activity.Type,
+        if( act != null ) act.Duration = activity.DT.Value.Subtract( act.DT );
+        act = new TachoActivityItem() { DT = activity.DT.Value, State = ( TR_ActivityType )activity.Type,
           IsCrew = activity.Driver == TA_CardActivityDriver.Crew };
-        act0 = act1;
-        var veh1 = vehicles.VehicleAt( activity.DT.Value );
-        if( veh1 != null ) {
-          act0.Vehicle = veh1.Vehicle != null ? veh1.Vehicle.Number : null;
-          act0.Odometer = veh1.OdometerBegin; act0.OdometerEnd = veh1.OdometerEnd;
+        var veh = vehicles.VehicleAt( activity.DT.Value );
+        if( veh != null ) {
+          act.Vehicle = veh.Vehicle != null ? veh.Vehicle.Number : null;
+          act.Odometer = veh.OdometerBegin; act.OdometerEnd = veh.OdometerEnd;
         }
-        ACTs.Add( act0 );
+        ACTs.Add( act );
       }
       var EVTs = new List<TachoEventItem>();
       foreach( var item in PL ) {
@@ -200,9 +199,9 @@ namespace AutoGRAPHService {
         files = files.Where( filename => _cardIDs.Any( cardid => filename.ToLower().Contains( cardid ) ) );
       var result = new List<TachoCardItem>();
       foreach( var item in files ) {
-        var k = DDDFile.ParseFileName( Path.GetFileNameWithoutExtension( item ) );
-        if( !string.IsNullOrEmpty( k.CardID ) ) result.Add( new TachoCardItem() {
-          ID = k.CardID, Created = k.DT, DriverName = k.DriverName
+        var parsed = DDDFile.ParseFileName( Path.GetFileNameWithoutExtension( item ) );
+        if( !string.IsNullOrEmpty( parsed.CardID ) ) result.Add( new TachoCardItem() {
+          ID = parsed.CardID, Created = parsed.DT, DriverName = parsed.DriverName
         } );
       }
       return result.ToArray();
@@ -240,15 +239,15 @@ namespace AutoGRAPHService {
         } else {
           path = commonDir;
           if( string.IsNullOrEmpty( commonDir ) ) {
-            throw new InvalidDataException( "GlobalSettings.commonDir is NULL" );
+            throw new InvalidDataException( MSG_COMMONDIR_NULL );
           }
           storage = ServiceSettings.AppStorage;
         }
         if( string.IsNullOrEmpty( shellFolder ) ) {
-          throw new InvalidDataException( "GlobalSettings.shellFolder is NULL" );
+          throw new InvalidDataException( MSG_SHELLFOLDER_NULL );
         }
         if( string.IsNullOrEmpty( dataDir ) ) {
-          throw new InvalidDataException( "GlobalSettings.dataDir is NULL" );
+          throw new InvalidDataException( MSG_DATADIR_NULL );
         }
         var UID = Guid.NewGuid();
         var settings = SettingsCache.GetOrAdd( name.ToLower(), n => new GlobalSettings( UID ) { storage = storage } );
@@ -262,7 +261,7 @@ namespace AutoGRAPHService {
             } else {
               log.Debug( "{0}\t{1}", "AUTOGRAPH SHELL:\tSCHEMA SERVICE_WAIT", _name );
               if( settings.InLoadingEvent != null ) {
-                if( !settings.InLoadingEvent.WaitOne( 30000 ) ) throw new Exception( "Schema loading wait timeout error" );
+                if( !settings.InLoadingEvent.WaitOne( 30000 ) ) throw new Exception( MSG_LOAD_TIMEOUT );
               }
             }
             break;
@@ -270,22 +269,22 @@ namespace AutoGRAPHService {
           case GlobalSettingsState.LOADING: {
             log.Debug( "{0}\t{1}", "AUTOGRAPH SHELL:\tSCHEMA SERVICE_WAIT", _name );
             if( settings.InLoadingEvent != null ) {
-              if( !settings.InLoadingEvent.WaitOne( 30000 ) ) throw new Exception( "Schema loading wait timeout error" );
+              if( !settings.InLoadingEvent.WaitOne( 30000 ) ) throw new Exception( MSG_LOAD_TIMEOUT );
             }
             break;
           }
           case GlobalSettingsState.LOADED: {
-            var fn0 = GlobalSettings.KmlFilePath( path, _name );
-            var fn2 = new FileInfo( path + Path.DirectorySeparatorChar + "DevicesSchemes_" + _name + ".xml" ).LastWriteTime;
-            var fn3 = new FileInfo( path + Path.DirectorySeparatorChar + "DevicesElements_" + _name + ".agd" ).LastWriteTime;
-            var fn4 = File.Exists( fn0 ) ? new FileInfo( fn0 ).LastWriteTime : DateTime.MinValue;
-            if( fn2 > settings.LWSchemaFile || fn3 > settings.LWDevicesFile || fn4 > settings.LWGeoFencesFile ) {
-              var settings1 = new GlobalSettings( shellFolder, shellFolder ) { storage = storage };
-              if( !loadSchema( _name, path, settings1 ) ) {
+            var kmlPath = GlobalSettings.KmlFilePath( path, _name );
+            var schemaTime = new FileInfo( path + Path.DirectorySeparatorChar + "DevicesSchemes_" + _name + ".xml" ).LastWriteTime;
+            var devicesTime = new FileInfo( path + Path.DirectorySeparatorChar + "DevicesElements_" + _name + ".agd" ).LastWriteTime;
+            var geoFencesTime = File.Exists( kmlPath ) ? new FileInfo( kmlPath ).LastWriteTime : DateTime.MinValue;
+            if( schemaTime > settings.LWSchemaFile || devicesTime > settings.LWDevicesFile || geoFencesTime > settings.LWGeoFencesFile ) {
+              var reloaded = new GlobalSettings( shellFolder, shellFolder ) { storage = storage };
+              if( !loadSchema( _name, path, reloaded ) ) {
                 throw new InvalidOperationException( "Schema not found: " + _name );
               }
-              SettingsCache.AddOrUpdate( name.ToLower(), settings1, ( a, b ) => settings1 );
-              return settings1;
+              SettingsCache.AddOrUpdate( name.ToLower(), reloaded, ( a, b ) => reloaded );
+              return reloaded;
             }
             return settings;
           }
@@ -304,37 +303,37 @@ namespace AutoGRAPHService {
         var recompiled = false;
         var shellFile = shellFolder + IApplicationDictionary.DICTIONARY_FILE;
         settings.loadDictionary( shellFile, shellFolder );
-        var fn0 = path + Path.DirectorySeparatorChar + "DevicesSchemes_" + name + ".xml";
-        var fn1 = path + Path.DirectorySeparatorChar + "DevicesElements_" + name + ".agd";
-        var fn2 = GlobalSettings.ShellElementsPath( path, name );
-        var fn5 = path + Path.DirectorySeparatorChar + "ExtElements_" + name + ".agd";
-        var fn3 = GlobalSettings.GeoFencesPath( path, name );
-        var fn4 = GlobalSettings.KmlFilePath( path, name );
-        log.Debug( "{0}\t{1}", "AUTOGRAPH SHELL:\tSCHEMA SERVICE", fn4 );
-        KMLFile kmlFile = File.Exists( fn4 ) ? new KMLFile( fn4, 100 ) :
-          new KMLFile( Path.GetFileName( fn4 ), new KMLBaseObject[ 0 ] );
+        var schemaPath = path + Path.DirectorySeparatorChar + "DevicesSchemes_" + name + ".xml";
+        var devicesPath = path + Path.DirectorySeparatorChar + "DevicesElements_" + name + ".agd";
+        var shellElementsPath = GlobalSettings.ShellElementsPath( path, name );
+        var extElementsPath = path + Path.DirectorySeparatorChar + "ExtElements_" + name + ".agd";
+        var geoFencesPath = GlobalSettings.GeoFencesPath( path, name );
+        var kmlPath = GlobalSettings.KmlFilePath( path, name );
+        log.Debug( "{0}\t{1}", "AUTOGRAPH SHELL:\tSCHEMA SERVICE", kmlPath );
+        KMLFile kmlFile = File.Exists( kmlPath ) ? new KMLFile( kmlPath, 100 ) :
+          new KMLFile( Path.GetFileName( kmlPath ), new KMLBaseObject[ 0 ] );
         var messages = new List<string>();
-        var parsedSchema = settings.storage.Load<SchemeStore>( name, fn0, true );
+        var parsedSchema = settings.storage.Load<SchemeStore>( name, schemaPath, true );
         settings.loadCurrentScheme(
           parsedSchema,
           new DesktopStore(),
           new DesktopStore(),
           settings.storage.AGDLoad<ElementsStore>( name,
-            new MemoryStream( File.ReadAllBytes( fn1 ) ), new ProgressStatusStub() ),
+            new MemoryStream( File.ReadAllBytes( devicesPath ) ), new ProgressStatusStub() ),
           kmlFile.Items,
           kmlFile,
-          File.Exists( fn2 ) ? settings.storage.AGDLoad<ElementsStore>( name,
-            new MemoryStream( File.ReadAllBytes( fn2 ) ), new ProgressStatusStub() ) : new ElementsStore(),
-          File.Exists( fn3 ) ? settings.storage.AGDLoad<ElementsStore>( name,
-            new MemoryStream( File.ReadAllBytes( fn3 ) ), new ProgressStatusStub() ) : new ElementsStore(),
-          File.Exists( fn5 ) ? settings.storage.AGDLoad<ElementsStore>( name,
-            new MemoryStream( File.ReadAllBytes( fn5 ) ), new ProgressStatusStub() ) : new ElementsStore(),
+          File.Exists( shellElementsPath ) ? settings.storage.AGDLoad<ElementsStore>( name,
+            new MemoryStream( File.ReadAllBytes( shellElementsPath ) ), new ProgressStatusStub() ) : new ElementsStore(),
+          File.Exists( geoFencesPath ) ? settings.storage.AGDLoad<ElementsStore>( name,
+            new MemoryStream( File.ReadAllBytes( geoFencesPath ) ), new ProgressStatusStub() ) : new ElementsStore(),
+          File.Exists( extElementsPath ) ? settings.storage.AGDLoad<ElementsStore>( name,
+            new MemoryStream( File.ReadAllBytes( extElementsPath ) ), new ProgressStatusStub() ) : new ElementsStore(),
           null, ref recompiled, ref settings.recompiledWhileLoading, ref modified, messages );
         settings.updateDeviceSelectorSettings( parsedSchema );
-        settings.LWDevicesFile = new FileInfo( fn1 ).LastWriteTime;
-        if( File.Exists( fn4 ) )
-          settings.LWGeoFencesFile = new FileInfo( fn4 ).LastWriteTime;
-        settings.LWSchemaFile = new FileInfo( fn0 ).LastWriteTime;
+        settings.LWDevicesFile = new FileInfo( devicesPath ).LastWriteTime;
+        if( File.Exists( kmlPath ) )
+          settings.LWGeoFencesFile = new FileInfo( kmlPath ).LastWriteTime;
+        settings.LWSchemaFile = new FileInfo( schemaPath ).LastWriteTime;
         if( settings.currentDeviceDatabase != null && settings.currentDeviceDatabase.Module is IDeviceDataBase ) {
           ( settings.currentDeviceDatabase.Module as IDeviceDataBase ).SetDataFolder( dataDir );
         }
@@ -365,9 +364,8 @@ namespace AutoGRAPHService {
     {
       get {
         // Mono's HTTP channel gives no client address: the log shows it empty there.
-        var rem = OperationContext.Current.IncomingMessageProperties[ RemoteEndpointMessageProperty.Name ]
+        return OperationContext.Current.IncomingMessageProperties[ RemoteEndpointMessageProperty.Name ]
           as RemoteEndpointMessageProperty ?? new RemoteEndpointMessageProperty( "", 0 );
-        return rem;
       }
     }
 
@@ -392,18 +390,18 @@ namespace AutoGRAPHService {
         if( msgProp == null ) {
           return null;
         }
-        var hasCredentials = msgProp.Headers[ HEADER_NAME ];
-        if( !string.IsNullOrEmpty( hasCredentials ) ) {
-          var ss = loginDecode( hasCredentials );
-          var login = UserValidator.Validate( ss.Item1, StringHelpers.hashSwapBytes( StringHelpers.hashPass( ss.Item2 ) ) );
+        var token = msgProp.Headers[ HEADER_NAME ];
+        if( !string.IsNullOrEmpty( token ) ) {
+          var credentials = loginDecode( token );
+          var login = UserValidator.Validate( credentials.Item1, StringHelpers.hashSwapBytes( StringHelpers.hashPass( credentials.Item2 ) ) );
           if( login == null || !login.PassValid || !login.CanLogin() ) {
             throw new FaultException<UnauthorizedAccessException>( new UnauthorizedAccessException(),
               new FaultReason( MSG_USER_NOT_FOUND ) );
           }
           return user = login;
         }
-        var _s1 = msgProp.Headers[ "user" ];
-        if( !string.IsNullOrEmpty( _s1 ) ) {
+        var userHeader = msgProp.Headers[ "user" ];
+        if( !string.IsNullOrEmpty( userHeader ) ) {
           var login = UserValidator.Validate( Uri.UnescapeDataString( msgProp.Headers[ "user" ] ),
             StringHelpers.hashSwapBytes( StringHelpers.hashPass( Uri.UnescapeDataString( msgProp.Headers[ "pass" ] ?? "" ) ) ) );
           if( login == null || !login.PassValid || !login.CanLogin() ) {
@@ -420,10 +418,10 @@ namespace AutoGRAPHService {
       }
     }
 
-    private Tuple<string, string> loginDecode( string hasCredentials ) {
-      var ss1 = tokenDecoder.DecryptAES192( hasCredentials );
-      var ss2 = ss1.Split( new char[] { '\t' }, StringSplitOptions.RemoveEmptyEntries );
-      return new Tuple<string, string>( ss2[ 0 ], ss2[ 1 ] );
+    private Tuple<string, string> loginDecode( string token ) {
+      var decrypted = tokenDecoder.DecryptAES192( token );
+      var parts = decrypted.Split( new char[] { '\t' }, StringSplitOptions.RemoveEmptyEntries );
+      return new Tuple<string, string>( parts[ 0 ], parts[ 1 ] );
     }
 
     protected IStorage createStorage( string directory ) {
@@ -467,7 +465,7 @@ namespace AutoGRAPHService {
       var u = currentUser;
       if( u != null ) {
         if( !Directory.Exists( u.FilesPath ) ) {
-          log.Warn( "{0}\t{1}\tEnumSchemas: directory not exists: {2}", PeerInfo, "", u.FilesPath );
+          log.Warn( LOG_ENUM_SCHEMAS_NO_DIR, PeerInfo, "", u.FilesPath );
           return new RSchema[ 0 ];
         }
         var files = createStorage( u.FilesPath ).EnumSchemes();
@@ -644,12 +642,12 @@ namespace AutoGRAPHService {
       foreach( var r in route.Segments ) {
         foreach( var s in r.Steps.Where( a => a.Points != null && a.Points.Any() ) ) {
           var ps = s.Points.ToArray();
-          var k = new RRouteSegment() {
+          var segment = new RRouteSegment() {
             Points = ps.Select( a => new RPoint( a.Lat, a.Lng ) ).ToArray()
           };
           for( var i = 1; i < ps.Length; ++i )
-            k.Distance += ps[ i ].DistanceTo( ps[ i - 1 ] );
-          result.Add( k );
+            segment.Distance += ps[ i ].DistanceTo( ps[ i - 1 ] );
+          result.Add( segment );
         }
       }
       return result.ToArray();
@@ -663,25 +661,24 @@ namespace AutoGRAPHService {
         if( !t.Value.Trips.Any() ) continue;
         RTripStage stage = null;
         var items = new List<RTripStageItem>();
-        var sts = new List<RParameterStatus>();
-        var coord = stageName.Contains( AbstractAutoGRAPHService.NULLSPECIAL ) || stageName.Contains( "*" ) ?
+        var statuses = new List<RParameterStatus>();
+        var mask = stageName.Contains( AbstractAutoGRAPHService.NULLSPECIAL ) || stageName.Contains( "*" ) ?
           new MaskFinder( stageName ) : null;
         foreach( var rt in t.Value.Trips ) {
-          var stgs = coord == null ? rt.Stages.Where( a => a.Name == stageName ).ToArray() :
-            rt.Stages.Where( a => coord.IsMatch( a.Name ) ).ToArray();
-          if( !stgs.Any() ) continue;
+          var matching = mask == null ? rt.Stages.Where( a => a.Name == stageName ).ToArray() :
+            rt.Stages.Where( a => mask.IsMatch( a.Name ) ).ToArray();
+          if( !matching.Any() ) continue;
           if( stage == null ) {
-            stage = new RTripStage() { Alias = stgs[ 0 ].Alias, Name = stgs[ 0 ].Name, Params = stgs[ 0 ].Params };
+            stage = new RTripStage() { Alias = matching[ 0 ].Alias, Name = matching[ 0 ].Name, Params = matching[ 0 ].Params };
           }
-          sts.AddRange( stgs.Where( a => a.Statuses != null ).SelectMany( a => a.Statuses ) );
-          items.AddRange( stgs.SelectMany( a => a.Items ) );
+          statuses.AddRange( matching.Where( a => a.Statuses != null ).SelectMany( a => a.Statuses ) );
+          items.AddRange( matching.SelectMany( a => a.Items ) );
         }
         if( stage != null ) {
           stage.Items = items.ToArray();
-          stage.Statuses = sts.GroupBy( a => a.Value ).Select( a => a.First() ).ToArray();
+          stage.Statuses = statuses.GroupBy( a => a.Value ).Select( a => a.First() ).ToArray();
           for( int i = 0; i < stage.Items.Length; ++i ) {
-            var vv = stage.Items[ i ];
-            vv.Index = i + 1;
+            stage.Items[ i ].Index = i + 1;
           }
         }
         result.Add( t.Key, stage );
@@ -693,7 +690,7 @@ namespace AutoGRAPHService {
       var settings = this[schemaName];
       var devices = this.enumDevices( schemaName ).Items.Where( a => a.Allowed ).ToDictionary( a => a.ID );
       var results = new ConcurrentDictionary<Guid, RTrackInfo[]>();
-      var r = Parallel.ForEach( deviceIDs, POPTIONS, id => {
+      Parallel.ForEach( deviceIDs, POPTIONS, id => {
         if( !devices.ContainsKey( id ) ) return;
         var timeSpan = new ReportTimeSpan( SD, ED );
         var dataArrays = new DataArrays();
@@ -710,8 +707,8 @@ namespace AutoGRAPHService {
     }
 
     public Dictionary<Guid, RTripItemContainer> getTripItems( string schemaName, Guid[] deviceIDs, DateTime SD, DateTime ED ) {
-      var r0 = getTrips( schemaName, deviceIDs, SD, ED );
-      var result = r0.ToDictionary( a => a.Key, a => a.Value.BuildContainer() );
+      var trips = getTrips( schemaName, deviceIDs, SD, ED );
+      var result = trips.ToDictionary( a => a.Key, a => a.Value.BuildContainer() );
       return result;
     }
 
@@ -720,25 +717,24 @@ namespace AutoGRAPHService {
       var timeSpan = new ReportTimeSpan( SD, ED );
       var devices = this.enumDevices( schemaName ).Items.Where( a => a.Allowed ).ToDictionary( a => a.ID );
       var results = new ConcurrentDictionary<Guid, RTrips>();
-      var r = Parallel.ForEach( deviceIDs, POPTIONS, id => {
+      Parallel.ForEach( deviceIDs, POPTIONS, id => {
         if( !devices.ContainsKey( id ) ) return;
-        results.TryAdd( id, getDataArrays1( settings, timeSpan, id, devices[ id ].Name ) );
+        results.TryAdd( id, getDeviceTrips( settings, timeSpan, id, devices[ id ].Name ) );
       } );
       return results.ToDictionary( a => a.Key, a => a.Value );
     }
 
-    private RTrips getDataArrays1( GlobalSettings settings, ReportTimeSpan timeSpan, Guid id, string n,
+    private RTrips getDeviceTrips( GlobalSettings settings, ReportTimeSpan timeSpan, Guid id, string deviceName,
       RGeoFence[] geofences = null ) {
       var dataArrays = new DataArrays();
       if( geofences != null ) {
-        var _gfs = geofences.Where( a => a != null ).ToArray();
-        var af = new GeoFenceArrays( _gfs );
+        var geoFenceArrays = new GeoFenceArrays( geofences.Where( a => a != null ).ToArray() );
         var onlineInfo = settings.currentViewer.ShellProvider.Viewer_GetReportInfo( Guid.Empty, id, SourceType.INTERNET,
-          null, dataArrays, true, timeSpan, ImagesSize.SIZE_12, ImagesSize.SIZE_12, af ); // fill dataArrays
+          null, dataArrays, true, timeSpan, ImagesSize.SIZE_12, ImagesSize.SIZE_12, geoFenceArrays ); // fill dataArrays
         if( onlineInfo == null ) {
           dataArrays = new DataArrays();
           onlineInfo = settings.currentViewer.ShellProvider.Viewer_GetReportInfo( Guid.Empty, id, SourceType.POSTGRES,
-            null, dataArrays, true, timeSpan, ImagesSize.SIZE_12, ImagesSize.SIZE_12, af ); // fill dataArrays
+            null, dataArrays, true, timeSpan, ImagesSize.SIZE_12, ImagesSize.SIZE_12, geoFenceArrays ); // fill dataArrays
         }
       } else {
         var sourceInfo = new SourceInfo() {
@@ -759,8 +755,8 @@ namespace AutoGRAPHService {
             id, null, true, dataArrays, sourceInfo, timeSpan, false, (bool[])null );
         }
       }
-      var nn = 0;
-      var lst = new List<RTrip>();
+      var index = 0;
+      var trips = new List<RTrip>();
       if( dataArrays.tripsInfo != null && dataArrays.udt != null ) {
         var cache = dataArrays.tripPrmsGroupInfoArray.Flatten().Select( a => new { Name = a.addValueType == AddValueType.NONE ? a.name :
           a.name + "_" + a.addValueType.ToString(), Item = a } ).GroupBy( b => b.Name ).ToDictionary( c => c.Key, c => c.First().Item );
@@ -768,15 +764,15 @@ namespace AutoGRAPHService {
           a.name + "_" + a.addValueType.ToString(), Item = a } ).GroupBy( b => b.Name ).ToDictionary( c => c.Key, c => c.First().Item );
         var geofencesGuids = convertGeofencesInfo( dataArrays, settings.geoFenceGuids );
         foreach( var trip in dataArrays.tripsInfo ) {
-          var rt = new RTrip( dataArrays, trip ) { Index = nn };
+          var rt = new RTrip( dataArrays, trip ) { Index = index };
           rt.Stages = trip.rangeStages == null ? new RTripStage[ 0 ] : trip.rangeStages.Select(
             rs => new RTripStage( dataArrays, cache, cache_t, geofencesGuids, rs ) ).ToArray();
           rt.Total = cache.ToDictionary( a => a.Key, a => a.Value.ValueYo() ).sy();
-          lst.Add( rt );
-          ++nn;
+          trips.Add( rt );
+          ++index;
         }
       }
-      var result = new RTrips( id, n, dataArrays, lst.ToArray() );
+      var result = new RTrips( id, deviceName, dataArrays, trips.ToArray() );
       return result;
     }
 
@@ -791,11 +787,8 @@ namespace AutoGRAPHService {
             foreach( var k in dataArrays.computeInfo.initInfo.gfStatuses ) {
               if( !geofences.ContainsKey( k.Value ) ) {
                 var quadro = new Guid[] { k.Key.q1, k.Key.q2, k.Key.q3, k.Key.q4 };
-                var _gf = quadro.Where( g => g != Guid.Empty ).Select( g => {
-                  var _0 = ( gfGuids.ContainsKey( g ) ? gfGuids[ g ] : null );
-                  return _0;
-                } ).Where( g => g != null );
-                var gf = _gf.ToArray();
+                var gf = quadro.Where( g => g != Guid.Empty ).Select( g => gfGuids.ContainsKey( g ) ? gfGuids[ g ] : null )
+                  .Where( g => g != null ).ToArray();
                 if( gf.Length > 0 ) geofences.Add( k.Value, gf );
               }
             }
@@ -810,7 +803,7 @@ namespace AutoGRAPHService {
       var timeSpan = new ReportTimeSpan( SD, ED );
       var devices = this.enumDevices( schemaName ).Items.Where( a => a.Allowed ).ToDictionary( a => a.ID );
       var results = deviceIDs.Where( id => devices.ContainsKey( id ) ).AsParallel().WithDegreeOfParallelism( 2 ).WithExecutionMode( ParallelExecutionMode.ForceParallelism )
-        .ToDictionary( id => id, id => getDataArrays1( settings, timeSpan, id, devices[ id ].Name, geofences ) );
+        .ToDictionary( id => id, id => getDeviceTrips( settings, timeSpan, id, devices[ id ].Name, geofences ) );
       return results;
     }
 
@@ -818,9 +811,9 @@ namespace AutoGRAPHService {
       if( DirectoryReports.Length == 0 ) return new string[ 0 ];
       if( !Directory.Exists( DirectoryReports ) ) return new string[ 0 ];
       var result = Directory.EnumerateFiles( DirectoryReports, "*.cfg", SearchOption.AllDirectories ).Select( a => {
-        var s0 = a.Substring( DirectoryReports.Length );
-        var k = Path.GetFileNameWithoutExtension( s0 ).Split( TA_EventData.SEP );
-        return k[ 0 ].ToLower() + "#" + a;
+        var relative = a.Substring( DirectoryReports.Length );
+        var parts = Path.GetFileNameWithoutExtension( relative ).Split( TA_EventData.SEP );
+        return parts[ 0 ].ToLower() + "#" + a;
       } ).ToArray();
       return result;
     }
@@ -830,44 +823,44 @@ namespace AutoGRAPHService {
       var devices = this.enumDevices( schemaName ).Items.Where( a => hashDIDs.Contains( a.ID ) );
       var dicSerials = devices.GroupBy( a => a.Serial ).ToDictionary( a => a.Key.ToString( "x4" ), a => a.First().ID );
       if( !dicSerials.Any() ) return null;
-      var wh = new ManualResetEvent( false );
-      var b1 = wh.Reset();
-      var fsw1 = new FileSystemWatcher( dataDir, "*.ain" ) { InternalBufferSize = 65000, IncludeSubdirectories = true };
-      var dr = new FileWatchState( fsw1, wh, dicSerials );
-      var b0 = dicFSW.TryAdd( fsw1, dr );
+      var changed = new ManualResetEvent( false );
+      changed.Reset();
+      var watcher = new FileSystemWatcher( dataDir, "*.ain" ) { InternalBufferSize = 65000, IncludeSubdirectories = true };
+      var state = new FileWatchState( watcher, changed, dicSerials );
+      dicFSW.TryAdd( watcher, state );
       try {
-        fsw1.Created += fw_Changed;
-        fsw1.Changed += fw_Changed;
-        fsw1.EnableRaisingEvents = true;
-        if( !wh.WaitOne( timeout ) ) return new Guid[ 0 ];
+        watcher.Created += fw_Changed;
+        watcher.Changed += fw_Changed;
+        watcher.EnableRaisingEvents = true;
+        if( !changed.WaitOne( timeout ) ) return new Guid[ 0 ];
         // если не все журналы обработали в течении timeout, ждем до следующего waitAfterFirstChange
-        if( dr.pendingNames.Count() < dr.guidsByName.Count() ) {
-          CountdownEvent a0;
-          lock( dr ) a0 = dr.countdown = new CountdownEvent( dr.guidsByName.Count() - dr.pendingNames.Count() );
-          var a1 = a0.Wait( waitAfterFirstChange );
+        if( state.pendingNames.Count() < state.guidsByName.Count() ) {
+          CountdownEvent countdown;
+          lock( state ) countdown = state.countdown = new CountdownEvent( state.guidsByName.Count() - state.pendingNames.Count() );
+          countdown.Wait( waitAfterFirstChange );
         }
       } finally {
-        fsw1.EnableRaisingEvents = false;
-        var b2 = dicFSW.TryRemove( fsw1, out dr );
-        fsw1.Dispose();
+        watcher.EnableRaisingEvents = false;
+        dicFSW.TryRemove( watcher, out state );
+        watcher.Dispose();
       }
-      return dr.pendingNames.Select( a => a.Key ).ToArray();
+      return state.pendingNames.Select( a => a.Key ).ToArray();
     }
     #region fw_Changed
     private void fw_Changed( object sender, FileSystemEventArgs e ) {
-      var k0 = e.Name.IndexOf( Path.DirectorySeparatorChar );
-      if( k0 < 0 ) return;
-      FileWatchState ds;
-      if( !dicFSW.TryGetValue( sender as FileSystemWatcher, out ds ) ) return;
-      var key = e.Name.Substring( 0, k0 );
+      var separator = e.Name.IndexOf( Path.DirectorySeparatorChar );
+      if( separator < 0 ) return;
+      FileWatchState state;
+      if( !dicFSW.TryGetValue( sender as FileSystemWatcher, out state ) ) return;
+      var key = e.Name.Substring( 0, separator );
       Guid did;
-      if( !ds.guidsByName.TryGetValue( key, out did ) ) return;
-      lock( ds ) {
+      if( !state.guidsByName.TryGetValue( key, out did ) ) return;
+      lock( state ) {
         // the countdown counts the devices not yet changed when it was made: each signals it once
-        if( !ds.pendingNames.TryAdd( did, e.Name ) ) ds.pendingNames[ did ] = e.Name;
-        else if( ds.countdown != null ) { var res = ds.countdown.Signal(); }
+        if( !state.pendingNames.TryAdd( did, e.Name ) ) state.pendingNames[ did ] = e.Name;
+        else if( state.countdown != null ) { state.countdown.Signal(); }
       }
-      ds.stopEvent.Set();
+      state.stopEvent.Set();
       Thread.Sleep( 0 );
     }
     #endregion
