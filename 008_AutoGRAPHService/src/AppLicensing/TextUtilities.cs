@@ -98,7 +98,7 @@ public static class TextUtilities
         try { return (T)Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture); } catch (Exception) { return default(T); }
     }
 
-    public static object ValueYo(this DevPrmInfo prm)
+    public static object GetValue(this DevPrmInfo prm)
     {
         return prm.value;
     }
@@ -115,7 +115,7 @@ public static class TextUtilities
         return value;
     }
 
-    public static Dictionary<string, object> sy(this Dictionary<string, object> values)
+    public static Dictionary<string, object> ToAnswers(this Dictionary<string, object> values)
     {
         return values.ToDictionary(v => v.Key, v => Answer(v.Value));
     }

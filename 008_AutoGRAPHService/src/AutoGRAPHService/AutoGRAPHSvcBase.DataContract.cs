@@ -209,11 +209,11 @@ namespace AutoGRAPHService
 
             // On-statuses take their position in onStatusesInfo plus one as Value, so three entries
             // give 1, 2 and 3. When onStatusesInfo is null the list is empty.
-            var state = i.onStatusesInfo == null ? new RParameterStatus[] { } : Enumerable.Range(0, i.onStatusesInfo.Length).Select(n => new RParameterStatus(n + 1, i.onStatusesInfo[n].description));
+            var on = i.onStatusesInfo == null ? new RParameterStatus[] { } : Enumerable.Range(0, i.onStatusesInfo.Length).Select(n => new RParameterStatus(n + 1, i.onStatusesInfo[n].description));
             // Only the first off-status is used, and it gets Value 0.
             var off = i.offStatusInfo == null || i.offStatusInfo.Length == 0 ? new RParameterStatus[] { } : new RParameterStatus[] { new RParameterStatus(0, i.offStatusInfo[0].description) };
             // Example: on 1, 2 plus off 0 gives off 0, on 1, on 2.
-            Statuses = state.Concat(off).OrderBy(n => n.Value).ToArray();
+            Statuses = on.Concat(off).OrderBy(n => n.Value).ToArray();
 
         }
 
@@ -238,10 +238,10 @@ namespace AutoGRAPHService
         /// <summary>
         /// ReferenceID is not set here and stays Guid.Empty.
         /// </summary>
-        internal RParameterStatus(int v, string c)
+        internal RParameterStatus(int value, string caption)
         {
-            Value = v;
-            Caption = c;
+            Value = value;
+            Caption = caption;
         }
 
         public int Value { get { return m_Value; } set { m_Value = value; } }

@@ -767,7 +767,7 @@ namespace AutoGRAPHService {
           var rt = new RTrip( dataArrays, trip ) { Index = index };
           rt.Stages = trip.rangeStages == null ? new RTripStage[ 0 ] : trip.rangeStages.Select(
             rs => new RTripStage( dataArrays, cache, cache_t, geofencesGuids, rs ) ).ToArray();
-          rt.Total = cache.ToDictionary( a => a.Key, a => a.Value.ValueYo() ).sy();
+          rt.Total = cache.ToDictionary( a => a.Key, a => a.Value.GetValue() ).ToAnswers();
           trips.Add( rt );
           ++index;
         }

@@ -51,14 +51,14 @@ namespace AutoGRAPHService
             // than failing.
             if (dict == null)
                 dict = new Dictionary<string, PropType>();
-            var prop = dict.Select(a1 => new RegistryProperty(a1.Key)).ToArray();
+            var prop = dict.Select(n => new RegistryProperty(n.Key)).ToArray();
             shell.GetProps(elementType, a.GUID, true, prop);
             
             // Only properties whose type is listed in PropTypeTable are exposed.
-            this.Properties = prop.Where(a12 => AutoGRAPHService.AutoGRAPHSvcBase.PropTypeTable.Contains(a12.type))
-                .Select(a13 => new RProperty(a13)).ToArray();
+            this.Properties = prop.Where(n => AutoGRAPHService.AutoGRAPHSvcBase.PropTypeTable.Contains(n.type))
+                .Select(n => new RProperty(n)).ToArray();
 
-            var p = this.Properties.FirstOrDefault(a14 => a14.Name == searchName);
+            var p = this.Properties.FirstOrDefault(n => n.Name == searchName);
             if (p != null)
                 this.DriverID = (p.Value as string) ?? "";
         }

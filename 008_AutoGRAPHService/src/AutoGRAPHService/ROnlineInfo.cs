@@ -82,7 +82,7 @@ public class ROnlineInfo
                     var swp = (AG.SwitchPrm)value;
                     if (swp.value is AG.Quadro<Guid>)
                     {
-                        value = ((AG.Quadro<Guid>)(object)swp.value).q1;
+                        value = ((AG.Quadro<Guid>)swp.value).q1;
                     }
                     else
                     {

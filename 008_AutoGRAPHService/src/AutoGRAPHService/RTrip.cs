@@ -149,12 +149,8 @@ public class RTrip
     /// </summary>
     internal RTripItem[] GetAllItems()
     {
-        var rArray =
-        this.Stages.SelectMany(
+        return this.Stages.SelectMany(
             s =>
-            {
-                RTripItem[] rArray_;
-                rArray_ =
                 s.Items.Select(si =>
                     new RTripItem
                     {
@@ -166,14 +162,8 @@ public class RTrip
                         Duration = si.Duration,
                         TripIndex = this.Index,
                         Caption = si.Caption
-                    })
-                    .ToArray();
-
-                return rArray_;
-            })
+                    }))
         .ToArray();
-
-        return rArray.ToArray();
     }
 }
 }

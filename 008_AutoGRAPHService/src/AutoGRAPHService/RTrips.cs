@@ -34,7 +34,7 @@ public class RTrips
             // Parameter infos from all groups are merged by name. For a repeated name, the value
             // of its last occurrence is used.
             this.Total =
-            TextUtilities.sy(
+            TextUtilities.ToAnswers(
             arr.finalPrmsGroupInfoArray
                .Where(g =>
                     g.devPrmInfoArray != null)
@@ -45,10 +45,7 @@ public class RTrips
                .ToDictionary(kd =>
                 kd.Key,
                 kd =>
-                kd.First()
-                             .oidsum != null
-                            ? kd.Last().value
-                     : kd.Last().value));
+                kd.Last().value));
         }
         else
         {
@@ -114,7 +111,6 @@ public class RTrips
     /// </summary>
     internal RTripItemContainer BuildContainer()
     {
-        RTripItemContainer rc;
         if (this.Trips == null || (this.Trips.Length == 0))
         {
             return null;
@@ -123,8 +119,7 @@ public class RTrips
         // Each trip's rows are sorted by DT and then appended in trip order, so the result is
         // fully time-ordered only if the trips are. OrderBy is stable, so rows with equal DT keep
         // their stage order.
-        rc =
-        new RTripItemContainer
+        return new RTripItemContainer
         {
             ID = this.ID,
             Name = this.Name,
@@ -137,8 +132,6 @@ public class RTrips
         .ToArray(),
             Params = this.Trips.First().Stages.First(s => s.Params.Any()).Params
         };
-
-        return rc;
     }
 }
 }
