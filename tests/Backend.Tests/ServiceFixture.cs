@@ -35,8 +35,8 @@ namespace Backend.Tests
         {
             Root = Path.Combine(Path.GetTempPath(), "backend-tests-" + Guid.NewGuid().ToString("N"));
             var sample = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(sample, "008_AutoGRAPHService", "sample"))) sample = Path.GetDirectoryName(sample.TrimEnd('/'));
-            Copy(Path.Combine(sample, "008_AutoGRAPHService", "sample"), Root);
+            while (!Directory.Exists(Path.Combine(sample, "AutoGRAPHService", "sample"))) sample = Path.GetDirectoryName(sample.TrimEnd('/'));
+            Copy(Path.Combine(sample, "AutoGRAPHService", "sample"), Root);
             File.WriteAllBytes(Path.Combine(Root, "ddd", "Test Driver_" + Card + "_202612011200.ddd"), DddBuilder.Card());
             Environment.CurrentDirectory = Root;
             Soap = "http://127.0.0.1:" + FreePort() + "/AutoGRAPH/";
