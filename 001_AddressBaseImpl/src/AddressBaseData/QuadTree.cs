@@ -54,9 +54,9 @@ namespace AddressBaseData
         internal List<CityGroup> Cities = null;
         internal TreeLoader Index = null;
         internal int AddressCount = 0;
-        internal CsvAddressBase(int d2)
+        internal CsvAddressBase(int addressCount)
         {
-            AddressCount = d2;
+            AddressCount = addressCount;
         }
         public AddressBaseZalteza2.ResultFindAddress SearchAddressByName(string City, string Street, string House)
         {

@@ -33,7 +33,7 @@ namespace AddressBaseData
         /// </summary>
         internal AddressRecord(Stream stream, byte[] buffer, int offset)
         {
-            stream.Position = (long) offset;
+            stream.Position = offset;
             int headerRead = stream.Read(buffer, 0, 4);
             // The prefix includes its own 4 bytes. For example, a prefix of 40 leaves 36 body
             // bytes to read.
@@ -52,11 +52,11 @@ namespace AddressBaseData
             // UTF-16 characters.
             short streetLength = BitConverter.ToInt16(buffer, pos);
             pos += 2;
-            this.Street = Encoding.Unicode.GetString(buffer, pos, (int) streetLength);
+            this.Street = Encoding.Unicode.GetString(buffer, pos, streetLength);
             pos += streetLength;
             short houseLength = BitConverter.ToInt16(buffer, pos);
             pos += 2;
-            this.House = Encoding.Unicode.GetString(buffer, pos, (int) houseLength);
+            this.House = Encoding.Unicode.GetString(buffer, pos, houseLength);
             pos += houseLength;
         }
 
@@ -75,11 +75,11 @@ namespace AddressBaseData
             pos += 4;
             short streetLength = BitConverter.ToInt16(data, pos);
             pos += 2;
-            this.Street = Encoding.Unicode.GetString(data, pos, (int) streetLength);
+            this.Street = Encoding.Unicode.GetString(data, pos, streetLength);
             pos += streetLength;
             short houseLength = BitConverter.ToInt16(data, pos);
             pos += 2;
-            this.House = Encoding.Unicode.GetString(data, pos, (int) houseLength);
+            this.House = Encoding.Unicode.GetString(data, pos, houseLength);
             pos += houseLength;
         }
 

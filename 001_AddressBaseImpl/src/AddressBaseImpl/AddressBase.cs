@@ -339,13 +339,13 @@ namespace AddressBaseImpl
                         // so a short read or bad length throws instead of running past the data.
                         int _off = 0;
                         if (ii - _off < 2) throw new InvalidDataException();
-                        int _lenT = (int)System.BitConverter.ToInt16(_bufDop, _off); //длина названия типа записи (КЛАДР)
+                        int _lenT = System.BitConverter.ToInt16(_bufDop, _off); //длина названия типа записи (КЛАДР)
                         _off += 2;
                         if (_lenT < 0 || _lenT > ii - _off) throw new InvalidDataException();
                         _t = System.Text.Encoding.Unicode.GetString(_bufDop, _off, _lenT); //название типа записи (КЛАДР)
                         _off += _lenT;
                         if (ii - _off < 2) throw new InvalidDataException();
-                        int _lenTS = (int)System.BitConverter.ToInt16(_bufDop, _off); //длина сокращения типа записи (КЛАДР)
+                        int _lenTS = System.BitConverter.ToInt16(_bufDop, _off); //длина сокращения типа записи (КЛАДР)
                         _off += 2;
                         if (_lenTS < 0 || _lenTS > ii - _off) throw new InvalidDataException();
                         _ts = System.Text.Encoding.Unicode.GetString(_bufDop, _off, _lenTS); //сокращение типа записи (КЛАДР)

@@ -53,10 +53,10 @@ namespace AddressBaseImpl
                     int halfHeight = height >> 1;
                     int left = x;
                     int bottom = y;
-                    GridCell leftBottom = ej(left, bottom, halfWidth, halfHeight, grid, Quadrant.LeftBottom);
-                    ej(left, bottom + halfHeight, halfWidth, height - halfHeight, grid, Quadrant.LeftTop);
-                    ej(left + halfWidth, bottom, width - halfWidth, halfHeight, grid, Quadrant.RightBottom);
-                    ej(left + halfWidth, bottom + halfHeight, width - halfWidth, height - halfHeight, grid, Quadrant.RightTop);
+                    GridCell leftBottom = CreateChild(left, bottom, halfWidth, halfHeight, grid, Quadrant.LeftBottom);
+                    CreateChild(left, bottom + halfHeight, halfWidth, height - halfHeight, grid, Quadrant.LeftTop);
+                    CreateChild(left + halfWidth, bottom, width - halfWidth, halfHeight, grid, Quadrant.RightBottom);
+                    CreateChild(left + halfWidth, bottom + halfHeight, width - halfWidth, height - halfHeight, grid, Quadrant.RightTop);
                 }
                 else
                 {

@@ -84,13 +84,13 @@ namespace AddressBaseImpl
 			// byte count checked against the bytes actually read.
 			int _off = 0;
 			if (len - _off < 2) throw new System.IO.InvalidDataException();
-			int lenT = (int)System.BitConverter.ToInt16(buffer, _off);
+			int lenT = System.BitConverter.ToInt16(buffer, _off);
 			_off += 2;
 			if (lenT < 0 || lenT > len - _off) throw new System.IO.InvalidDataException();
 			Code = System.Text.Encoding.Unicode.GetString(buffer, _off, lenT);
 			_off += lenT;
 			if (len - _off < 2) throw new System.IO.InvalidDataException();
-			int lenTs = (int)System.BitConverter.ToInt16(buffer, _off);
+			int lenTs = System.BitConverter.ToInt16(buffer, _off);
 			_off += 2;
 			if (lenTs < 0 || lenTs > len - _off) throw new System.IO.InvalidDataException();
 			Name = System.Text.Encoding.Unicode.GetString(buffer, _off, lenTs);

@@ -265,11 +265,11 @@ namespace AddressBaseZalteza2
             internal AddressBaseImpl.AddressIndex Index; //таблица
             internal int MaxLength; //максимальная длина строки (для резервирования буфера при чтении)
 
-            internal LoadResult(System.Collections.Generic.List<AddressBaseImpl.LocalityInfo> items, AddressBaseImpl.AddressIndex t, int len)
+            internal LoadResult(System.Collections.Generic.List<AddressBaseImpl.LocalityInfo> localities, AddressBaseImpl.AddressIndex index, int maxLength)
             {
-                Localities = items;
-                Index = t;
-                MaxLength = len;
+                Localities = localities;
+                Index = index;
+                MaxLength = maxLength;
             }
         }
 

@@ -158,11 +158,11 @@ namespace AddressBaseZalteza2
             internal List<AddressBaseData.CityGroup> Cities;
             internal AddressBaseData.TreeLoader Index;
             internal int AddressCount;
-            internal LoadResult(List<AddressBaseData.CityGroup> pk, AddressBaseData.TreeLoader qtree, int q0)
+            internal LoadResult(List<AddressBaseData.CityGroup> cities, AddressBaseData.TreeLoader index, int addressCount)
             {
-                Cities = pk;
-                Index = qtree;
-                AddressCount = q0;
+                Cities = cities;
+                Index = index;
+                AddressCount = addressCount;
             }
         }
     }
