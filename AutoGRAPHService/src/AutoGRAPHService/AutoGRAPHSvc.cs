@@ -44,8 +44,7 @@ namespace AutoGRAPHService
         /// </summary>
         Dictionary<string, TachoCardItems> IAutoGRAPHSvc.GetCardRecords(DateTime beg, DateTime end, string[] cardNums)
         {
-            string errorSource = "";
-            log.Info("ep={0}&key={1}&GetCardRecords?beg={2}&end={3}&cardNums=", PeerInfo, errorSource, beg.ToString(EXODATETIMEFORMAT), end.ToString(EXODATETIMEFORMAT), cardNums);
+            log.Info("ep={0}&key={1}&GetCardRecords?beg={2}&end={3}&cardNums=", PeerInfo, "", beg.ToString(EXODATETIMEFORMAT), end.ToString(EXODATETIMEFORMAT), cardNums);
             // Distinct is needed because ToDictionary throws on a duplicate key, for example when
             // the same card number is passed twice.
             IEnumerable<string> c = (cardNums == null) ? new string[] { } : cardNums.Distinct();
@@ -54,15 +53,13 @@ namespace AutoGRAPHService
 
         TachoCardItem[] IAutoGRAPHSvc.GetCardStatistic(string[] cardNums)
         {
-            string errorSource = "";
-            log.Info("ep={0}&key={1}&GetCardStatistic?cardNums={2}", PeerInfo, errorSource, cardNums);
+            log.Info("ep={0}&key={1}&GetCardStatistic?cardNums={2}", PeerInfo, "", cardNums);
             return getCardStatistic(cardNums);
         }
 
         TachoCardItem[] IAutoGRAPHSvc.GetCardStatisticAll()
         {
-            string errorSource = "";
-            log.Info("ep={0}&key={1}&GetCardStatisticAll?", PeerInfo, errorSource);
+            log.Info("ep={0}&key={1}&GetCardStatisticAll?", PeerInfo, "");
             return getCardStatistic(null);
         }
 

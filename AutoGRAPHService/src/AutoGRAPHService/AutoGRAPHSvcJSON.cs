@@ -218,13 +218,13 @@ namespace AutoGRAPHService
 
 		Dictionary<string, TachoCardItems> IAutoGRAPHSvcJSON.GetCardRecords(string SD, string ED, string cardIDs)
 		{
-			DateTime iDate1 = TextUtilities.ToDateTime(SD);
-			DateTime iDate2 = TextUtilities.ToDateTime(ED);
-			string[] iDrivers = TextUtilities.SplitList(cardIDs, ',');
+			DateTime date1 = TextUtilities.ToDateTime(SD);
+			DateTime date2 = TextUtilities.ToDateTime(ED);
+			string[] cards = TextUtilities.SplitList(cardIDs, ',');
 			
-			log.Info(LOG_GET_CARD_RECORDS, new object[] { PeerInfo, "", iDate1.ToString(LOG_DATE_FORMAT), iDate2.ToString(LOG_DATE_FORMAT), cardIDs });
+			log.Info(LOG_GET_CARD_RECORDS, new object[] { PeerInfo, "", date1.ToString(LOG_DATE_FORMAT), date2.ToString(LOG_DATE_FORMAT), cardIDs });
 
-			return iDrivers.Distinct().ToDictionary(x => x, y => getCardRecords(iDate1, iDate2, y));
+			return cards.Distinct().ToDictionary(x => x, y => getCardRecords(date1, date2, y));
 		}
 
 		TachoCardItem[] IAutoGRAPHSvcJSON.GetCardStatistic(string cardIDs)
@@ -281,8 +281,7 @@ namespace AutoGRAPHService
 			Guid[] uids = TextUtilities.ParseGuids(deviceIDs);
 
 			log.Info(LOG_GET_ONLINE_INFO, PeerInfo, schemaName, TextUtilities.JoinGuids(uids, null));
-			Dictionary<Guid, ROnlineInfo> result = getOnlineInfo(schemaName, uids);
-			return result;
+			return getOnlineInfo(schemaName, uids);
 		}
 
 		Dictionary<Guid, ROnlineInfo> IAutoGRAPHSvcJSON.GetOnlineInfoAll(string schemaName)
@@ -309,8 +308,7 @@ namespace AutoGRAPHService
 		string IAutoGRAPHSvcJSON.Login(string UserName, string Password)
 		{
 			string logHeader = String.Format(LOG_LOGIN, Name, RemoteEndpoint.Address, RemoteEndpoint.Port, UserName);
-			string debugID = logHeader;
-			log.Info(LOG_LOGIN, debugID, "");
+			log.Info(LOG_LOGIN, logHeader, "");
 
 			if (!authEnabled)
 				return "";
@@ -325,7 +323,7 @@ namespace AutoGRAPHService
 				rmp.StatusDescription = "Bad login/password pair";
 				
 				OperationContext.Current.OutgoingMessageProperties.Add(HttpResponseMessageProperty.Name, rmp);
-				log.Error(LOG_LOGIN, debugID, UserName, "Bad login/password pair");
+				log.Error(LOG_LOGIN, logHeader, UserName, "Bad login/password pair");
 
 				return "";
 			}
@@ -385,8 +383,7 @@ namespace AutoGRAPHService
 			DateTime date1 = TextUtilities.ToDateTime(SD);
 			DateTime date2 = TextUtilities.ToDateTime(ED);
 			log.Info(LOG_GET_STAGE, new object[] { PeerInfo, schemaName, date1.ToString(LOG_DATE_FORMAT), date2.ToString(LOG_DATE_FORMAT), stageName, TextUtilities.JoinGuids(uids, null) });
-			Dictionary<Guid, RTripStage> result = getStage(schemaName, getTrips(schemaName, uids, date1, date2), stageName);
-			return result;
+			return getStage(schemaName, getTrips(schemaName, uids, date1, date2), stageName);
 		}
 
 		Dictionary<Guid, RTrackInfo[]> IAutoGRAPHSvcJSON.GetTrack(string schemaName, string deviceIDs, string SD, string ED)
@@ -395,8 +392,7 @@ namespace AutoGRAPHService
 			DateTime date1 = TextUtilities.ToDateTime(SD);
 			DateTime date2 = TextUtilities.ToDateTime(ED);
 			log.Info(LOG_GET_TRACK, new object[] { PeerInfo, schemaName, date1.ToString(LOG_DATE_FORMAT), date2.ToString(LOG_DATE_FORMAT), TextUtilities.JoinGuids(uids, null) });
-			Dictionary<Guid, RTrackInfo[]> result = getTrack(schemaName, uids, date1, date2);
-			return result;
+			return getTrack(schemaName, uids, date1, date2);
 		}
 
 		Dictionary<Guid, RTripItemContainer> IAutoGRAPHSvcJSON.GetTripItems(string schemaName, string deviceIDs, string SD, string ED)
