@@ -824,7 +824,6 @@ namespace AutoGRAPHService {
       var dicSerials = devices.GroupBy( a => a.Serial ).ToDictionary( a => a.Key.ToString( "x4" ), a => a.First().ID );
       if( !dicSerials.Any() ) return null;
       var changed = new ManualResetEvent( false );
-      changed.Reset();
       var watcher = new FileSystemWatcher( dataDir, "*.ain" ) { InternalBufferSize = 65000, IncludeSubdirectories = true };
       var state = new FileWatchState( watcher, changed, dicSerials );
       dicFSW.TryAdd( watcher, state );
